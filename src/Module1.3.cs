@@ -117,7 +117,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void cca(CSegmentFile* e)
 	{
-		sbyte* text = *(sbyte**)((byte*)e + 8);
+		sbyte* text = (sbyte*)*(int*)((byte*)e + 8);
 		int position = 0;
 		for (; *text != 0 && position <= 105; text++)
 		{
@@ -144,7 +144,7 @@ internal partial class Module1
 
 	internal static unsafe sbyte* ccf(CSegment* e)
 	{
-		return *(sbyte**)((byte*)e + 4);
+		return (sbyte*)*(int*)((byte*)e + 4);
 	}
 
 	internal static unsafe int ccg(CSegment* e)
@@ -163,24 +163,24 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe double ccn(CElement* e)
 	{
-		sbyte* value = *(sbyte**)((byte*)e + 8);
+		sbyte* value = (sbyte*)*(int*)((byte*)e + 8);
 		return value != null ? atof(value) : 0d;
 	}
 
 	internal static unsafe int cco(CElement* e)
 	{
-		sbyte* value = *(sbyte**)((byte*)e + 8);
+		sbyte* value = (sbyte*)*(int*)((byte*)e + 8);
 		return value != null ? atoi(value) : 0;
 	}
 
 	internal static unsafe sbyte* ccr(CElement* e)
 	{
-		return *(sbyte**)((byte*)e + 4);
+		return (sbyte*)*(int*)((byte*)e + 4);
 	}
 
 	internal static unsafe void ccs(CElement* e, sbyte * cpHeader)
 	{
-		*(sbyte**)((byte*)e + 4) = cpHeader;
+		*(int*)((byte*)e + 4) = (int)cpHeader;
 	}
 
 	/// <summary>
@@ -189,7 +189,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe int cct(CElement* e, sbyte * cpCompare)
 	{
-		sbyte* value = *(sbyte**)((byte*)e + 8);
+		sbyte* value = (sbyte*)*(int*)((byte*)e + 8);
 		if (cpCompare == null)
 		{
 			return value == null ? 1 : 0;
@@ -203,7 +203,7 @@ internal partial class Module1
 
 	internal static unsafe sbyte* bqp(CElement* e, sbyte * cpBuffer)
 	{
-		*(sbyte**)((byte*)e + 8) = cpBuffer;
+		*(int*)((byte*)e + 8) = (int)cpBuffer;
 		return cpBuffer;
 	}
 
@@ -403,7 +403,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				___CxxCallUnwindDelDtor(&bnr, memory);
+				___CxxCallUnwindDelDtor(&DeletePointer, memory);
 			}
 		}
 		return (CObject*)view;
@@ -476,7 +476,7 @@ internal partial class Module1
 	internal static unsafe void chk(CAllClaimsView* e, CView* pSender, int lHint, CObject* pHint)
 	{
 		IsWindowVisible(*(int*)((byte*)e + 32));
-		CPcp01Doc* document = *(CPcp01Doc**)((byte*)e + 116);
+		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
 		cql((CWnd*)((byte*)e + 132));
 		CSegmentFilePosition* position = (CSegmentFilePosition*)((byte*)document + 216);
 		int claim = ccx(position);
@@ -492,7 +492,7 @@ internal partial class Module1
 
 	internal static unsafe void chl(CAllClaimsView* e)
 	{
-		CPcp01Doc* document = *(CPcp01Doc**)((byte*)e + 116);
+		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
 		int selected = SendMessageA(*(int*)((byte*)e + 164), 392u, 0u, 0);
 		CSegmentFilePosition* position = (CSegmentFilePosition*)((byte*)document + 216);
 		cdg(position, *(int*)((byte*)e + 372) * akw + selected);
@@ -599,7 +599,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void cig(CAllClaimsView* e, int claim)
 	{
-		CPcp01Doc* document = *(CPcp01Doc**)((byte*)e + 116);
+		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
 		cdg((CSegmentFilePosition*)((byte*)document + 216), claim);
 		*(int*)((byte*)e + 416) = claim;
 		cql((CWnd*)((byte*)e + 132));
@@ -623,7 +623,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				___CxxCallUnwindDelDtor(&bnr, memory);
+				___CxxCallUnwindDelDtor(&DeletePointer, memory);
 			}
 		}
 		return (CObject*)view;
@@ -646,30 +646,30 @@ internal partial class Module1
 	{
 		CStringArray* lines = (CStringArray*)((byte*)e + 172);
 		cqt(lines, 0, -1);
-		bqy(*(CPcp01Doc**)((byte*)e + 116), lines, 0);
+		bqy((CPcp01Doc*)*(int*)((byte*)e + 116), lines, 0);
 		cjn((CEditViewEx*)e);
 		cja(e);
 	}
 
 	internal static unsafe void ciu(CBillTypeSummaryView* e)
 	{
-		CPcp01Doc* document = *(CPcp01Doc**)((byte*)e + 116);
+		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
 		cdl((CSegmentFilePosition*)((byte*)document + 216));
-		bqy(*(CPcp01Doc**)((byte*)e + 116), (CStringArray*)((byte*)e + 172), 0);
+		bqy((CPcp01Doc*)*(int*)((byte*)e + 116), (CStringArray*)((byte*)e + 172), 0);
 		cjn((CEditViewEx*)e);
 	}
 
 	internal static unsafe void civ(CBillTypeSummaryView* e)
 	{
-		CPcp01Doc* document = *(CPcp01Doc**)((byte*)e + 116);
+		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
 		cdo((CSegmentFilePosition*)((byte*)document + 216));
-		bqy(*(CPcp01Doc**)((byte*)e + 116), (CStringArray*)((byte*)e + 172), 0);
+		bqy((CPcp01Doc*)*(int*)((byte*)e + 116), (CStringArray*)((byte*)e + 172), 0);
 		cjn((CEditViewEx*)e);
 	}
 
 	internal static unsafe void ciy(CBillTypeSummaryView* e)
 	{
-		CPcp01Doc* document = *(CPcp01Doc**)((byte*)e + 116);
+		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
 		cix(e, ccx((CSegmentFilePosition*)((byte*)document + 216)) + 1, (FindDlgResults*)((byte*)e + 200));
 	}
 
@@ -695,7 +695,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				___CxxCallUnwindDelDtor(&bnr, memory);
+				___CxxCallUnwindDelDtor(&DeletePointer, memory);
 			}
 		}
 		return (CObject*)view;
@@ -725,7 +725,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				___CxxCallUnwindDelDtor(&bnr, memory);
+				___CxxCallUnwindDelDtor(&DeletePointer, memory);
 			}
 		}
 		return (CObject*)view;
@@ -756,7 +756,7 @@ internal partial class Module1
 
 	internal static unsafe void ckc(COneClaimView* e, CView* pSender, int lHint, CObject* pHint)
 	{
-		brb(*(CPcp01Doc**)((byte*)e + 116), (CStringArray*)((byte*)e + 140), (CStringArray*)((byte*)e + 160), 0);
+		brb((CPcp01Doc*)*(int*)((byte*)e + 116), (CStringArray*)((byte*)e + 140), (CStringArray*)((byte*)e + 160), 0);
 		cks(e);
 	}
 
@@ -766,13 +766,13 @@ internal partial class Module1
 
 	internal static unsafe void cke(COneClaimView* e)
 	{
-		brb(*(CPcp01Doc**)((byte*)e + 116), (CStringArray*)((byte*)e + 140), (CStringArray*)((byte*)e + 160), 0);
+		brb((CPcp01Doc*)*(int*)((byte*)e + 116), (CStringArray*)((byte*)e + 140), (CStringArray*)((byte*)e + 160), 0);
 		cks(e);
 	}
 
 	internal static unsafe void ckf(COneClaimView* e, int claim)
 	{
-		CPcp01Doc* document = *(CPcp01Doc**)((byte*)e + 116);
+		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
 		cdg((CSegmentFilePosition*)((byte*)document + 216), claim);
 		cke(e);
 	}
@@ -805,14 +805,14 @@ internal partial class Module1
 
 	internal static unsafe void ckq(COneClaimView* e)
 	{
-		CPcp01Doc* document = *(CPcp01Doc**)((byte*)e + 116);
+		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
 		cdk((CSegmentFilePosition*)((byte*)document + 216));
 		cke(e);
 	}
 
 	internal static unsafe void ckr(COneClaimView* e)
 	{
-		CPcp01Doc* document = *(CPcp01Doc**)((byte*)e + 116);
+		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
 		cdn((CSegmentFilePosition*)((byte*)document + 216));
 		cke(e);
 	}
@@ -836,7 +836,7 @@ internal partial class Module1
 			dialog.ShowDialog();
 			if (amx != -1)
 			{
-				CPcp01Doc* document = *(CPcp01Doc**)((byte*)e + 116);
+				CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
 				cdg((CSegmentFilePosition*)((byte*)document + 216), amx);
 				cke(e);
 			}
@@ -849,7 +849,7 @@ internal partial class Module1
 
 	internal static unsafe void ckv(COneClaimView* e)
 	{
-		CPcp01Doc* document = *(CPcp01Doc**)((byte*)e + 116);
+		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
 		cku(e, ccx((CSegmentFilePosition*)((byte*)document + 216)) + 1, (FindDlgResults*)((byte*)e + 232));
 	}
 
@@ -899,14 +899,14 @@ internal partial class Module1
 		// they appear at their new size.
 		if (bShow == 0)
 		{
-			crq(*(CWnd**)((byte*)e + 132), 0);
-			crq(*(CWnd**)((byte*)e + 136), 0);
+			crq((CWnd*)*(int*)((byte*)e + 132), 0);
+			crq((CWnd*)*(int*)((byte*)e + 136), 0);
 		}
 		else
 		{
 			ckz(e);
-			crq(*(CWnd**)((byte*)e + 132), 1);
-			crq(*(CWnd**)((byte*)e + 136), 1);
+			crq((CWnd*)*(int*)((byte*)e + 132), 1);
+			crq((CWnd*)*(int*)((byte*)e + 136), 1);
 		}
 	}
 
@@ -916,7 +916,7 @@ internal partial class Module1
 		// keeps focus and the base activation handler is skipped.
 		if (activate == 0 && (byte*)old == (byte*)e)
 		{
-			if ((byte*)newView == *(byte**)((byte*)e + 132) || (byte*)newView == *(byte**)((byte*)e + 136))
+			if ((byte*)newView == (byte*)*(int*)((byte*)e + 132) || (byte*)newView == (byte*)*(int*)((byte*)e + 136))
 			{
 				cql((CWnd*)old);
 				return;
@@ -939,7 +939,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				___CxxCallUnwindDelDtor(&bnr, memory);
+				___CxxCallUnwindDelDtor(&DeletePointer, memory);
 			}
 		}
 		return (CObject*)view;

@@ -1,0 +1,15 @@
+using System;
+
+internal static class Program
+{
+	[STAThread]
+	private static void Main(string[] args) { throw new NotImplementedException("issue 5"); }
+}
+
+internal partial class Module1
+{
+	internal static unsafe AFX_MSGMAP* btl() { throw new NotImplementedException("issue 5"); }
+	internal static unsafe AFX_MSGMAP* bxh() { throw new NotImplementedException("issue 5"); }
+	internal static unsafe AFX_MSGMAP* bwe() { throw new NotImplementedException("issue 5"); }
+	internal static unsafe void cfm() { throw new NotImplementedException("issue 5"); }
+}
