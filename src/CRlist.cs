@@ -1,10 +1,12 @@
-using System;
-using System.Windows.Forms;
-
 namespace Pcp01
 {
-	internal class CRlist : Form
+	// The CR list: BSList on the one list "CR", without the picker.
+	internal class CRlist : BSList
 	{
-		public CRlist() { throw new NotImplementedException("issue 8"); }
+		public CRlist() : base("CR")
+		{
+			Text = "CR list";
+			picker.Visible = false;
+		}
 	}
 }
