@@ -21,7 +21,8 @@ internal partial class Module1
 				(Slot.OnDraw, (nint)(delegate*<CAllClaimsView*, CDC*, void>)&chc),
 				(Slot.OnUpdate, (nint)(delegate*<CAllClaimsView*, CView*, int, CObject*, void>)&chk),
 				(Slot.OnPreparePrinting, (nint)(delegate*<CAllClaimsView*, CPrintInfo*, int>)&chv),
-				(Slot.OnPrepareDC, (nint)(delegate*<CAllClaimsView*, CDC*, CPrintInfo*, void>)&cif));
+				(Slot.OnPrepareDC, (nint)(delegate*<CAllClaimsView*, CDC*, CPrintInfo*, void>)&cif),
+				(Slot.OnPrint, (nint)(delegate*<CAllClaimsView*, CDC*, CPrintInfo*, void>)&AllClaimsViewOnPrint));
 			multiLineListBoxVtable = MakeVtable(ListBoxVtable(),
 				(Slot.GetMessageMap, (nint)(delegate*<CMultiLineListBox*, AFX_MSGMAP*>)&MultiLineListBoxGetThisMessageMap),
 				(Slot.Create, (nint)(delegate*<CMultiLineListBox*, uint, tagRECT*, CWnd*, uint, int>)&MultiLineListBoxCreate));
@@ -44,6 +45,7 @@ internal partial class Module1
 			(WM_VSCROLL, 0u, 0u, Sig.Scroll, (nint)(delegate*<CAllClaimsView*, uint, uint, CScrollBar*, void>)&chg),
 			(WM_USER + 1, 0u, 0u, Sig.Int, (nint)(delegate*<CAllClaimsView*, int, void>)&che),
 			(WM_COMMAND, 1u, IDC_CLAIM_LIST, Sig.Command, (nint)(delegate*<CAllClaimsView*, void>)&chl),
+			(WM_COMMAND, 2u, IDC_CLAIM_LIST, Sig.Command, (nint)(delegate*<CAllClaimsView*, void>)&AllClaimsViewOnDoubleClick),
 			(WM_COMMAND, 0u, ID_VIEW_STATUSLINE, Sig.Command, (nint)(delegate*<CAllClaimsView*, void>)&chn),
 			(WM_COMMAND, 0u, ID_NEXT, Sig.Command, (nint)(delegate*<CAllClaimsView*, void>)&cho),
 			(WM_COMMAND, 0u, ID_PREVIOUS, Sig.Command, (nint)(delegate*<CAllClaimsView*, void>)&chp),

@@ -16,4 +16,5 @@ internal partial class Module1
 	internal static unsafe void cja(CBillTypeSummaryView* e) { throw new NotImplementedException("issue 6"); }
 	internal static unsafe AFX_MSGMAP* cip() { throw new NotImplementedException("issue 6"); }
 	internal static unsafe CProviderSummaryView* clo(CProviderSummaryView* e) { throw new NotImplementedException("issue 6"); }
+	internal static unsafe void AllClaimsViewOnDoubleClick(CAllClaimsView* e) { throw new NotImplementedException("issue 6"); }
 }
