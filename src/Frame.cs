@@ -27,7 +27,10 @@ internal partial class Module1
 		return frameMessageMap != null ? frameMessageMap : (frameMessageMap = MakeMessageMap(0,
 			(WM_CREATE, 0u, 0u, Sig.Create, (nint)(delegate*<CPcp01Frame*, tagCREATESTRUCTA*, int>)&FrameOnCreate),
 			(WM_SIZE, 0u, 0u, Sig.Size, (nint)(delegate*<CPcp01Frame*, uint, int, int, void>)&FrameOnSize),
-			(WM_COMMAND, 0u, ID_VIEW_ALLCLAIMS, Sig.Command, (nint)(delegate*<CPcp01Frame*, void>)&FrameOnViewAllClaims)));
+			(WM_COMMAND, 0u, ID_VIEW_ALLCLAIMS, Sig.Command, (nint)(delegate*<CPcp01Frame*, void>)&FrameOnViewAllClaims),
+			(WM_COMMAND, 0u, ID_VIEW_ONECLAIM, Sig.Command, (nint)(delegate*<CPcp01Frame*, void>)&FrameOnViewOneClaim),
+			(WM_COMMAND, 0u, ID_VIEW_BILLTYPE, Sig.Command, (nint)(delegate*<CPcp01Frame*, void>)&FrameOnViewBillType),
+			(WM_COMMAND, 0u, ID_VIEW_PROVIDER, Sig.Command, (nint)(delegate*<CPcp01Frame*, void>)&FrameOnViewProvider)));
 	}
 
 	internal static unsafe int bzf(CPcp01Frame* e)
@@ -72,11 +75,5 @@ internal partial class Module1
 				WindowControl(e).Text += " [" + ViewNames[i] + "]";
 			}
 		}
-	}
-
-	internal static unsafe void FrameOnViewAllClaims(CPcp01Frame* e)
-	{
-		SetActiveView((CFrameWnd*)e, (CView*)*(int*)((byte*)e + 200));
-		SendMessageA(*(int*)(*(int*)((byte*)e + 200) + 32), WM_USER + 1, (uint)ccx((CSegmentFilePosition*)((byte*)theDoc + 216)), 0);
 	}
 }

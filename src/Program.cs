@@ -47,10 +47,7 @@ internal partial class Module1
 		theDoc = DocConstruct((CPcp01Doc*)@new(384u));
 		theFrame = FrameConstruct((CPcp01Frame*)@new(216u));
 		FrameCreate((CFrameWnd*)theFrame, MainMenu);
-		CView* view = (CView*)cgp();
-		*(int*)((byte*)theFrame + 200) = (int)view;
-		ViewCreate(view, (CFrameWnd*)theFrame, (CDocument*)theDoc);
-		SetActiveView((CFrameWnd*)theFrame, view);
+		FrameShowView(theFrame, 0);
 		if (args.Length == 0 || OpenDocumentFile((CDocument*)theDoc, args[0]) == 0)
 		{
 			((delegate*<CDocument*, void>)VirtualFunction(theDoc, Slot.OnNewDocument))((CDocument*)theDoc);
