@@ -94,6 +94,7 @@ internal partial class Module1
 				(Slot.Dump, (nint)(delegate*<CDocument*, void>)&DocDumpElems));
 		}
 		*(int*)e = (int)docVtable;
+		*(int*)((byte*)e + 220) = (int)((byte*)e + 244);
 		return e;
 	}
 

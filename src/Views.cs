@@ -223,8 +223,7 @@ internal partial class Module1
 		CView* view = (CView*)*(int*)((byte*)e + 200 + i * 4);
 		if (view == null)
 		{
-			delegate*<CRuntimeClass*>[] classes = { &AllClaimsViewGetRuntimeClass, &OneClaimViewGetRuntimeClass, &BillTypeSummaryViewGetRuntimeClass, &ProviderSummaryViewGetRuntimeClass };
-			view = (CView*)CreateObjectOf(classes[i]());
+			view = (CView*)CreateObjectOf(i == 0 ? AllClaimsViewGetRuntimeClass() : i == 1 ? OneClaimViewGetRuntimeClass() : i == 2 ? BillTypeSummaryViewGetRuntimeClass() : ProviderSummaryViewGetRuntimeClass());
 			*(int*)((byte*)e + 200 + i * 4) = (int)view;
 			ViewCreate(view, (CFrameWnd*)e, (CDocument*)theDoc);
 		}
