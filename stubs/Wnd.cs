@@ -320,7 +320,7 @@ internal partial class Module1
 
 	internal static unsafe int cra(CListBox* e, uint dwStyle, tagRECT* rect, CWnd* pParentWnd, uint nID)
 	{
-		return CreateChild(e, new ListBox { IntegralHeight = false }, pParentWnd, nID);
+		return CreateChild(e, new ListBox { IntegralHeight = false, Font = new Font(FontFamily.GenericMonospace, 9f) }, pParentWnd, nID);
 	}
 
 	// ---- CView and CEditView: +116 CDocument* ----
@@ -449,11 +449,11 @@ internal partial class Module1
 			};
 			strip.Items.Add(top);
 		}
-		form.MainMenuStrip = strip;
-		form.Controls.Add(strip);
 		AttachWindow(e, form);
 		*(int*)((byte*)e + 120) = AttachWindow(null, client);
 		int result = Send(e, WM_CREATE, 0, 0);
+		form.MainMenuStrip = strip;
+		form.Controls.Add(strip);
 		client.BringToFront();
 		return result == -1 ? 0 : 1;
 	}
