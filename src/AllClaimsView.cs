@@ -58,9 +58,7 @@ internal partial class Module1
 		return multiLineListBoxMessageMap != null ? multiLineListBoxMessageMap : (multiLineListBoxMessageMap = MakeMessageMap(0));
 	}
 
-	/// <summary>
-	/// The claim list at +132 and the status text at +256.
-	/// </summary>
+	// The claim list at +132 and the status text at +256.
 	internal static unsafe int AllClaimsViewOnCreate(CAllClaimsView* e, tagCREATESTRUCTA* lpCreateStruct)
 	{
 		if (cue((CView*)e, lpCreateStruct) == -1)
@@ -72,9 +70,7 @@ internal partial class Module1
 		return 0;
 	}
 
-	/// <summary>
-	/// The list fills the view; the status line, when +124 is set, takes a line at the bottom.
-	/// </summary>
+	// The list fills the view; the status line, when +124 is set, takes a line at the bottom.
 	internal static unsafe void chh(CAllClaimsView* e, int cx, int cy)
 	{
 		System.Drawing.Size size = WindowControl(e).ClientSize;
@@ -89,9 +85,7 @@ internal partial class Module1
 		bzi(theFrame);
 	}
 
-	/// <summary>
-	/// The rows of the page at +372, akw claims a page.
-	/// </summary>
+	// The rows of the page at +372, akw claims a page.
 	internal static unsafe void chj(CAllClaimsView* e)
 	{
 		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);

@@ -44,9 +44,7 @@ internal partial class Module1
 		return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name);
 	}
 
-	/// <summary>
-	/// A missing file gives an empty array.
-	/// </summary>
+	// A missing file gives an empty array.
 	internal static unsafe CCompanyArray* LoadCompanies(string fileName)
 	{
 		CCompanyArray* companies = (CCompanyArray*)@new(20u);

@@ -62,18 +62,14 @@ internal partial class Module1
 		return 1;
 	}
 
-	/// <summary>
-	/// The line number at index of the file's array at offset (32 claims, 52 bill types, 72
-	/// providers); 0 when the array is empty.
-	/// </summary>
+	// The line number at index of the file's array at offset (32 claims, 52 bill types, 72
+	// providers); 0 when the array is empty.
 	private static unsafe int LineAt(CSegmentFile* file, int offset, int index)
 	{
 		return index < ArrayGetSize((byte*)file + offset) ? ArrayGetAt((byte*)file + offset, index) : 0;
 	}
 
-	/// <summary>
-	/// The index of the last entry of the array at offset at or before line (-1 when none).
-	/// </summary>
+	// The index of the last entry of the array at offset at or before line (-1 when none).
 	private static unsafe int IndexBefore(CSegmentFile* file, int offset, int line)
 	{
 		int index = 0;
@@ -124,10 +120,8 @@ internal partial class Module1
 		return *(int*)((byte*)e + 24) == Clamp(e, 72, int.MaxValue) ? 1 : 0;
 	}
 
-	/// <summary>
-	/// The id and the element values ("" when absent) of the line's segment, padded to 25; an
-	/// unknown segment's one value, the whole line, is split at the element separator.
-	/// </summary>
+	// The id and the element values ("" when absent) of the line's segment, padded to 25; an
+	// unknown segment's one value, the whole line, is split at the element separator.
 	private static unsafe string[] Fields(CSegmentFile* file, int line)
 	{
 		CSegment* segment = MakeSegment(file, line);
@@ -152,9 +146,7 @@ internal partial class Module1
 		return fields.ToArray();
 	}
 
-	/// <summary>
-	/// The fields of the claim's segments, from its CLP to the next CLP, LX or SE.
-	/// </summary>
+	// The fields of the claim's segments, from its CLP to the next CLP, LX or SE.
 	private static unsafe List<string[]> ClaimFields(CSegmentFile* file, int line)
 	{
 		List<string[]> claim = new List<string[]> { Fields(file, line) };
@@ -191,9 +183,7 @@ internal partial class Module1
 		return nm1 == null ? "" : nm1[3] + ", " + nm1[4];
 	}
 
-	/// <summary>
-	/// "  CO-45 30.00" for each reason code of a CAS.
-	/// </summary>
+	// "  CO-45 30.00" for each reason code of a CAS.
 	private static string Adjustments(string[] cas)
 	{
 		string text = "";
@@ -220,10 +210,8 @@ internal partial class Module1
 		return 0;
 	}
 
-	/// <summary>
-	/// The count and billed and paid totals of the claims whose CLP lies between two lines; with bs,
-	/// each claim's row first and its CAS amounts added to the totals of the BS lists of their codes.
-	/// </summary>
+	// The count and billed and paid totals of the claims whose CLP lies between two lines; with bs,
+	// each claim's row first and its CAS amounts added to the totals of the BS lists of their codes.
 	private static unsafe void ClaimTotals(CPcp01Doc* e, CStringArray* lines, int from, int to, double[] bs)
 	{
 		CSegmentFile* file = (CSegmentFile*)((byte*)e + 244);
@@ -295,10 +283,8 @@ internal partial class Module1
 		}
 	}
 
-	/// <summary>
-	/// Name and address of the record (theApp +160 intermediaries, +164 providers) whose number is
-	/// the key of the segment at line.
-	/// </summary>
+	// Name and address of the record (theApp +160 intermediaries, +164 providers) whose number is
+	// the key of the segment at line.
 	private static unsafe void CompanyLines(CStringArray* lines, string title, CSegmentFile* file, int line, int offset)
 	{
 		if (theApp == null || *(int*)((byte*)theApp + offset) == 0 || line >= cbt(file))
@@ -316,10 +302,8 @@ internal partial class Module1
 		}
 	}
 
-	/// <summary>
-	/// Header: the claim, its dates and claim-level CAS, the intermediary (the file's TRN03) and the
-	/// provider (the bill type's TS301); detail: a line per SVC with its dates and CAS.
-	/// </summary>
+	// Header: the claim, its dates and claim-level CAS, the intermediary (the file's TRN03) and the
+	// provider (the bill type's TS301); detail: a line per SVC with its dates and CAS.
 	internal static unsafe void brb(CPcp01Doc* e, CStringArray* header, CStringArray* detail, int bAppend)
 	{
 		CSegmentFile* file = (CSegmentFile*)((byte*)e + 244);
@@ -371,9 +355,7 @@ internal partial class Module1
 		return "";
 	}
 
-	/// <summary>
-	/// Number, patient, status, billed, paid.
-	/// </summary>
+	// Number, patient, status, billed, paid.
 	internal static unsafe string ClaimRowText(CPcp01Doc* e, int iClaim)
 	{
 		CSegmentFile* file = (CSegmentFile*)((byte*)e + 244);
@@ -393,9 +375,7 @@ internal partial class Module1
 		return -1;
 	}
 
-	/// <summary>
-	/// The transaction of the current provider: payer and payee, payment, check/EFT and its claims.
-	/// </summary>
+	// The transaction of the current provider: payer and payee, payment, check/EFT and its claims.
 	internal static unsafe void ProviderSummary(CPcp01Doc* e, CStringArray* lines)
 	{
 		CSegmentFile* file = (CSegmentFile*)((byte*)e + 244);

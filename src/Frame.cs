@@ -43,9 +43,7 @@ internal partial class Module1
 		return StatusBarCreate((CFrameWnd*)e);
 	}
 
-	/// <summary>
-	/// "Claim i of n" of the document, and the page in All Claims.
-	/// </summary>
+	// "Claim i of n" of the document, and the page in All Claims.
 	internal static unsafe void bzi(CPcp01Frame* e)
 	{
 		if (*(int*)((byte*)e + 128) == 0 || theDoc == null)
@@ -62,9 +60,7 @@ internal partial class Module1
 		SetStatusText((CFrameWnd*)e, text);
 	}
 
-	/// <summary>
-	/// Adds the active view's name to the title.
-	/// </summary>
+	// Adds the active view's name to the title.
 	internal static unsafe void bzk(CPcp01Frame* e)
 	{
 		for (int i = 0; i < 4; i++)

@@ -36,10 +36,8 @@ internal partial class Module1
 		return e;
 	}
 
-	/// <summary>
-	/// Loads the records, makes the document, the frame and the All Claims view, then opens the
-	/// file given on the command line or starts a new document.
-	/// </summary>
+	// Loads the records, makes the document, the frame and the All Claims view, then opens the
+	// file given on the command line or starts a new document.
 	internal static unsafe void AppInitInstance(CPcp01App* e, string[] args)
 	{
 		*(int*)((byte*)e + 160) = (int)LoadCompanies(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "intermed.dat"));
@@ -63,9 +61,7 @@ internal partial class Module1
 			(WM_COMMAND, 0u, ID_APP_EXIT, Sig.Command, (nint)(delegate*<CWinApp*, void>)&WinAppOnAppExit)));
 	}
 
-	/// <summary>
-	/// theApp's destructor, run at exit: the records go back to the heap.
-	/// </summary>
+	// theApp's destructor, run at exit: the records go back to the heap.
 	internal static unsafe void cfm()
 	{
 		for (int list = 160; theApp != null && list <= 164; list += 4)

@@ -55,17 +55,13 @@ internal partial class Module1
 		return ((delegate*<CSegment*, sbyte*>)SegmentFunction(e, SegmentSlot.GetKey))(e);
 	}
 
-	/// <summary>
-	/// The key of a segment type with no key function of its own: its first element's value.
-	/// </summary>
+	// The key of a segment type with no key function of its own: its first element's value.
 	internal static unsafe sbyte* GetSegmentKey(CSegment* e)
 	{
 		return ccm((CElement*)((byte*)e + 1040));
 	}
 
-	/// <summary>
-	/// The id, then one token per element; a line with fewer tokens leaves the rest absent (null).
-	/// </summary>
+	// The id, then one token per element; a line with fewer tokens leaves the rest absent (null).
 	internal static unsafe void ParseSegment(CSegment* e)
 	{
 		CPtrArray* elements = (CPtrArray*)malloc(20u);
@@ -89,9 +85,7 @@ internal partial class Module1
 		segmentClasses[id] = ((uint)sizeof(T), (nint)vtable);
 	}
 
-	/// <summary>
-	/// The size and vtable of the class of a segment id; unknown ids (key "") get CUnknownSegment's.
-	/// </summary>
+	// The size and vtable of the class of a segment id; unknown ids (key "") get CUnknownSegment's.
 	private static unsafe (uint size, nint vtable) SegmentClassOf(string id)
 	{
 		if (segmentClasses == null)
@@ -127,9 +121,7 @@ internal partial class Module1
 		return end < 0 ? text : text.Substring(0, end);
 	}
 
-	/// <summary>
-	/// The segment of line iLine of the file, parsed; freed with delete.
-	/// </summary>
+	// The segment of line iLine of the file, parsed; freed with delete.
 	internal static unsafe CSegment* MakeSegment(CSegmentFile* file, int iLine)
 	{
 		sbyte* line = cbg((CHugeArray*)((byte*)file + 116), iLine);

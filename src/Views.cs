@@ -93,9 +93,7 @@ internal partial class Module1
 			(WM_COMMAND, 0u, ID_PRINT_ALL_CLAIMS, Sig.Command, (nint)(delegate*<COneClaimView*, void>)&ckn)));
 	}
 
-	/// <summary>
-	/// The header pane at +132 and the detail pane at +136, CPCPEdit edit views.
-	/// </summary>
+	// The header pane at +132 and the detail pane at +136, CPCPEdit edit views.
 	internal static unsafe void cko(COneClaimView* e)
 	{
 		if (pcpEditVtable == null)
@@ -113,9 +111,7 @@ internal partial class Module1
 		}
 	}
 
-	/// <summary>
-	/// The header pane over the top third, the detail pane below it.
-	/// </summary>
+	// The header pane over the top third, the detail pane below it.
 	internal static unsafe void ckz(COneClaimView* e)
 	{
 		System.Drawing.Size size = WindowControl(e).ClientSize;
@@ -214,10 +210,8 @@ internal partial class Module1
 
 	// ---- switching views ----
 
-	/// <summary>
-	/// Shows view i of the frame (+200 + 4i), made once through its runtime class; All Claims and
-	/// One Claim go to the document's claim (WM_USER+1), the summaries are rebuilt.
-	/// </summary>
+	// Shows view i of the frame (+200 + 4i), made once through its runtime class; All Claims and
+	// One Claim go to the document's claim (WM_USER+1), the summaries are rebuilt.
 	internal static unsafe void FrameShowView(CPcp01Frame* e, int i)
 	{
 		CView* view = (CView*)*(int*)((byte*)e + 200 + i * 4);
@@ -258,9 +252,7 @@ internal partial class Module1
 		FrameShowView(e, 3);
 	}
 
-	/// <summary>
-	/// A double click on a row opens that claim in One Claim.
-	/// </summary>
+	// A double click on a row opens that claim in One Claim.
 	internal static unsafe void AllClaimsViewOnDoubleClick(CAllClaimsView* e)
 	{
 		chl(e);

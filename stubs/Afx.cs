@@ -40,9 +40,7 @@ internal partial class Module1
 		ArraySetSize(e, nNewSize);
 	}
 
-	/// <summary>
-	/// Strings dropped by shrinking are freed; new slots are empty strings.
-	/// </summary>
+	// Strings dropped by shrinking are freed; new slots are empty strings.
 	internal static unsafe void cqt(CStringArray* e, int nNewSize, int nGrowBy)
 	{
 		for (int i = nNewSize; i < *(int*)((byte*)e + 8); i++)
@@ -107,9 +105,7 @@ internal partial class Module1
 		*(int*)((byte*)array + 8) = count - 1;
 	}
 
-	/// <summary>
-	/// CStringArray::Add of a copy of the text.
-	/// </summary>
+	// CStringArray::Add of a copy of the text.
 	internal static unsafe int StringArrayAdd(CStringArray* array, string text)
 	{
 		return ArrayAdd(array, text.Length == 0 ? 0 : (int)ArenaString(text));
@@ -165,9 +161,7 @@ internal partial class Module1
 
 	// ---- vtables ----
 
-	/// <summary>
-	/// A class's vtable: its base's slots with its own functions put in.
-	/// </summary>
+	// A class's vtable: its base's slots with its own functions put in.
 	internal static unsafe nint* MakeVtable(nint* baseVtable, int count, params (int slot, nint function)[] own)
 	{
 		nint* vtable = (nint*)malloc((uint)count * 8u);
@@ -213,9 +207,7 @@ internal partial class Module1
 		return objectVtable;
 	}
 
-	/// <summary>
-	/// The virtual destructor, then the memory goes back to the heap.
-	/// </summary>
+	// The virtual destructor, then the memory goes back to the heap.
 	internal static unsafe void DeleteObject(void* obj)
 	{
 		if (obj != null)
@@ -299,9 +291,7 @@ internal partial class Module1
 		return map;
 	}
 
-	/// <summary>
-	/// Walks the maps from the object's GetMessageMap through the base getters; null when none.
-	/// </summary>
+	// Walks the maps from the object's GetMessageMap through the base getters; null when none.
 	internal static unsafe byte* FindMessageEntry(void* obj, uint message, uint code, uint id)
 	{
 		nint getMap = obj == null ? 0 : VirtualFunction(obj, Slot.GetMessageMap);
@@ -321,9 +311,7 @@ internal partial class Module1
 		return null;
 	}
 
-	/// <summary>
-	/// Calls the object's handler of the message by its signature; false when it has none.
-	/// </summary>
+	// Calls the object's handler of the message by its signature; false when it has none.
 	internal static unsafe bool DispatchMessage(void* obj, uint message, uint code, uint id, nint wParam, nint lParam, out int result)
 	{
 		result = 0;

@@ -38,9 +38,7 @@ internal partial class Module1
 		return (uint)count;
 	}
 
-	/// <summary>
-	/// A byte below 255; else 0xFF and a 16-bit length below 0xFFFE; else 0xFF, 0xFFFF and 32 bits.
-	/// </summary>
+	// A byte below 255; else 0xFF and a 16-bit length below 0xFFFE; else 0xFF, 0xFFFF and 32 bits.
 	internal static unsafe void AfxWriteStringLength(CArchive* ar, uint nLength, int bUnicode)
 	{
 		ulong prefix = nLength < 255u ? nLength : nLength < 65534u ? 255u | nLength << 8 : 16777215ul | (ulong)nLength << 24;

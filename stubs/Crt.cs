@@ -13,10 +13,8 @@ internal partial class Module1
 	private static unsafe byte* arenaBase, arenaTop;
 	private static readonly Dictionary<uint, Stack<nint>> freeBlocks = new Dictionary<uint, Stack<nint>>();
 
-	/// <summary>
-	/// Blocks carry their rounded size in an 8-byte header before the address handed out; a freed
-	/// block waits on the free list of its size for the next request of that size.
-	/// </summary>
+	// Blocks carry their rounded size in an 8-byte header before the address handed out; a freed
+	// block waits on the free list of its size for the next request of that size.
 	internal static unsafe void* malloc(uint size)
 	{
 		if (arenaBase == null)
@@ -101,9 +99,7 @@ internal partial class Module1
 		return (byte)*left - (byte)*right;
 	}
 
-	/// <summary>
-	/// Leading white space, an optional sign, then digits; the first other character ends it.
-	/// </summary>
+	// Leading white space, an optional sign, then digits; the first other character ends it.
 	internal static unsafe int atoi(sbyte* text)
 	{
 		return (int)atof(text, true);
@@ -142,10 +138,8 @@ internal partial class Module1
 		return 0;
 	}
 
-	/// <summary>
-	/// Assigns count bytes from _Ptr. The bytes are copied out first, so a source inside this
-	/// string (IsInsideString) stays valid while the buffer grows past the 15 inline bytes.
-	/// </summary>
+	// Assigns count bytes from _Ptr. The bytes are copied out first, so a source inside this
+	// string (IsInsideString) stays valid while the buffer grows past the 15 inline bytes.
 	internal static unsafe std.bf* blh(std.bf* str, sbyte* _Ptr, uint _Count)
 	{
 		byte[] bytes = new byte[_Count];
@@ -192,9 +186,7 @@ internal partial class Module1
 		throw new ArgumentOutOfRangeException("string", "invalid string position or length");
 	}
 
-	/// <summary>
-	/// A NUL-terminated arena copy of a managed string.
-	/// </summary>
+	// A NUL-terminated arena copy of a managed string.
 	internal static unsafe sbyte* ArenaString(string text)
 	{
 		byte[] bytes = System.Text.Encoding.Default.GetBytes(text ?? "");

@@ -37,9 +37,7 @@ internal partial class Module1
 		return result;
 	}
 
-	/// <summary>
-	/// Gives the control an HWND and turns its events into the object's messages.
-	/// </summary>
+	// Gives the control an HWND and turns its events into the object's messages.
 	internal static unsafe int AttachWindow(void* obj, Control control)
 	{
 		windows.Add(control);
@@ -77,10 +75,8 @@ internal partial class Module1
 		return hWnd;
 	}
 
-	/// <summary>
-	/// Makes the window of a child object: into the frame's client area when the parent is the
-	/// frame, else into the parent's window; then WM_CREATE.
-	/// </summary>
+	// Makes the window of a child object: into the frame's client area when the parent is the
+	// frame, else into the parent's window; then WM_CREATE.
 	internal static unsafe int CreateChild(void* wnd, Control control, CWnd* parent, uint nID)
 	{
 		*(uint*)((byte*)wnd + 36) = nID;
@@ -129,9 +125,7 @@ internal partial class Module1
 		return Send(obj, Msg, (nint)wParam, lParam);
 	}
 
-	/// <summary>
-	/// Commands go to the active view, its document, the frame, then the application.
-	/// </summary>
+	// Commands go to the active view, its document, the frame, then the application.
 	internal static unsafe List<nint> CommandTargets()
 	{
 		List<nint> targets = new List<nint>();
@@ -158,10 +152,8 @@ internal partial class Module1
 		return false;
 	}
 
-	/// <summary>
-	/// ON_UPDATE_COMMAND_UI through a CCmdUI; with no update handler an item is enabled when some
-	/// target handles the command. Returns (enabled, checked).
-	/// </summary>
+	// ON_UPDATE_COMMAND_UI through a CCmdUI; with no update handler an item is enabled when some
+	// target handles the command. Returns (enabled, checked).
 	internal static unsafe (bool, bool) UpdateCommandUI(uint id)
 	{
 		CCmdUI* cmdUI = (CCmdUI*)malloc(12u);
@@ -258,9 +250,7 @@ internal partial class Module1
 		return wasVisible ? 1 : 0;
 	}
 
-	/// <summary>
-	/// Windows Forms has already done the default work of the current message.
-	/// </summary>
+	// Windows Forms has already done the default work of the current message.
 	internal static unsafe void ctd(CWnd* e)
 	{
 	}
@@ -336,9 +326,7 @@ internal partial class Module1
 		return CreateChild(e, text, pParentWnd, nID);
 	}
 
-	/// <summary>
-	/// Joins the view to its document and makes its window in the frame.
-	/// </summary>
+	// Joins the view to its document and makes its window in the frame.
 	internal static unsafe void ViewCreate(CView* view, CFrameWnd* frame, CDocument* doc)
 	{
 		*(int*)((byte*)view + 116) = (int)doc;
@@ -398,10 +386,8 @@ internal partial class Module1
 		}
 	}
 
-	/// <summary>
-	/// Opens a file into the document through its OnOpenDocument; on success the title follows the
-	/// file and every view is updated.
-	/// </summary>
+	// Opens a file into the document through its OnOpenDocument; on success the title follows the
+	// file and every view is updated.
 	internal static unsafe int OpenDocumentFile(CDocument* e, string path)
 	{
 		if (((delegate*<CDocument*, sbyte*, int>)VirtualFunction(e, Slot.OnOpenDocument))(e, ArenaString(path)) == 0)
@@ -422,9 +408,7 @@ internal partial class Module1
 		((delegate*<void*, int, void>)VirtualFunction(theFrame, Slot.OnUpdateFrameTitle))(theFrame, 1);
 	}
 
-	/// <summary>
-	/// The frame's window with the menu resource and a client area, then WM_CREATE.
-	/// </summary>
+	// The frame's window with the menu resource and a client area, then WM_CREATE.
 	internal static unsafe int FrameCreate(CFrameWnd* e, (string title, (string text, uint id)[] items)[] menu)
 	{
 		Form form = new Form { Text = "Pcp01", ClientSize = new Size(760, 520) };
@@ -500,9 +484,7 @@ internal partial class Module1
 		((StatusStrip)WindowControl(*(int*)((byte*)e + 128))).Items[0].Text = text;
 	}
 
-	/// <summary>
-	/// Shows the view in the client area in place of the active one and activates it.
-	/// </summary>
+	// Shows the view in the client area in place of the active one and activates it.
 	internal static unsafe void SetActiveView(CFrameWnd* e, CView* view)
 	{
 		CView* old = (CView*)*(int*)((byte*)e + 116);
@@ -545,10 +527,8 @@ internal partial class Module1
 		return (int)e;
 	}
 
-	/// <summary>
-	/// A modal form built from the dialog template (DialogCreate): OnInitDialog, then the buttons
-	/// send the dialog WM_COMMAND with their ids (IDOK to OnOK, IDCANCEL ends the dialog).
-	/// </summary>
+	// A modal form built from the dialog template (DialogCreate): OnInitDialog, then the buttons
+	// send the dialog WM_COMMAND with their ids (IDOK to OnOK, IDCANCEL ends the dialog).
 	internal static unsafe int DialogDoModal(CDialog* e)
 	{
 		Form form = DialogCreate(e);
@@ -614,9 +594,7 @@ internal partial class Module1
 		return WindowControl(e).Controls.Cast<Control>().First(c => c.Tag is int id && id == nID);
 	}
 
-	/// <summary>
-	/// DoDataExchange in the given direction; false when a check failed.
-	/// </summary>
+	// DoDataExchange in the given direction; false when a check failed.
 	internal static unsafe int UpdateData(CWnd* e, int bSaveAndValidate)
 	{
 		CDataExchange* exchange = (CDataExchange*)malloc(8u);
@@ -657,9 +635,7 @@ internal partial class Module1
 	}
 }
 
-/// <summary>
-/// A DDV check refused a field: the exchange stops and the dialog stays open.
-/// </summary>
+// A DDV check refused a field: the exchange stops and the dialog stays open.
 internal class DataExchangeFailed : Exception
 {
 }
