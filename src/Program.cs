@@ -61,10 +61,22 @@ internal partial class Module1
 	internal static unsafe AFX_MSGMAP* btl()
 	{
 		return appMessageMap != null ? appMessageMap : (appMessageMap = MakeMessageMap((nint)(delegate*<CWinApp*, void*>)&WinAppGetThisMessageMap,
-			(WM_COMMAND, 0u, ID_APP_ABOUT, Sig.Command, (nint)(delegate*<CPcp01App*, void>)&AppOnAppAbout),
+			AppCommand(ID_APP_ABOUT, &AppOnAppAbout),
 			(WM_COMMAND, 0u, ID_FILE_OPEN, Sig.Command, (nint)(delegate*<CWinApp*, void>)&WinAppOnFileOpen),
-			(WM_COMMAND, 0u, ID_APP_EXIT, Sig.Command, (nint)(delegate*<CWinApp*, void>)&WinAppOnAppExit)));
+			(WM_COMMAND, 0u, ID_APP_EXIT, Sig.Command, (nint)(delegate*<CWinApp*, void>)&WinAppOnAppExit),
+			AppCommand(ID_EDIT_ADD, &AppOnEditAdd),
+			AppCommand(ID_EDIT_EDIT, &AppOnEditEdit),
+			AppCommand(ID_EDIT_DELETE, &AppOnEditDelete),
+			AppCommand(ID_EDIT_COPY, &AppOnEditCopy),
+			AppCommand(ID_EDIT_PASTE, &AppOnEditPaste),
+			AppCommand(ID_EDIT_BS, &AppOnEditBS),
+			AppCommand(ID_EDIT_CR, &AppOnEditCR),
+			(WM_COMMAND, CN_UPDATE_COMMAND_UI, ID_EDIT_BS, Sig.UpdateUI, (nint)(delegate*<CPcp01App*, CCmdUI*, void>)&AppOnUpdateEditBS),
+			(WM_COMMAND, CN_UPDATE_COMMAND_UI, ID_EDIT_CR, Sig.UpdateUI, (nint)(delegate*<CPcp01App*, CCmdUI*, void>)&AppOnUpdateEditCR),
+			AppCommand(ID_SETUP_INTERMEDIARY, &AppOnSetupIntermediary)));
 	}
+
+	private static unsafe (uint, uint, uint, Sig, nint) AppCommand(uint id, delegate*<CPcp01App*, void> f) => (WM_COMMAND, 0u, id, Sig.Command, (nint)f);
 
 	/// <summary>
 	/// theApp's destructor, run at exit: the records go back to the heap.

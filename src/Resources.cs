@@ -1,4 +1,6 @@
 // The program's resources: command ids, the menu, the tool bar and the dialog templates.
+using System.Collections.Generic;
+
 internal partial class Module1
 {
 	internal const uint ID_FILE_OPEN = 57601, ID_FILE_PRINT = 57607, ID_APP_ABOUT = 57664, ID_APP_EXIT = 57665, ID_EDIT_COPY = 57634, ID_EDIT_PASTE = 57637;
@@ -37,6 +39,16 @@ internal partial class Module1
 					(0, "static", "Version 1.0", 10, 24, 160, 10), (IDC_ABOUT_LINK, "link", "Close", 10, 40, 60, 10), (1, "button", "OK", 120, 48, 50, 14),
 				};
 		}
-		throw new System.NotImplementedException("issue 8");
+		// intermediary, provider: rows of a label and an edit, then buttons
+		int first = id == IDD_PROVIDER ? 0 : 1, y = 128 - 16 * first;
+		var rows = new List<(int, string, string, int, int, int, int)> { (0, "dialog", first == 0 ? "Provider" : "Intermediary", 0, 0, 220, y + 24) };
+		for (int i = first; i < 7; i++)
+		{
+			rows.Add((0, "static", "Provider number,Name,Address,City,State,ZIP,Phone".Split(',')[i], 10, y + 16 * i - 116, 70, 10));
+			rows.Add((1004 + i, "edit", "", 85, y + 16 * i - 118, 125, 12));
+		}
+		rows.AddRange(new[] { (1, "button", "OK", 105, y, 50, 14), (2, "button", "Cancel", 160, y, 50, 14), (IDC_PREVIOUS, "button", "Previous", 10, y, 50, 14) });
+		rows.RemoveRange(rows.Count - first, first);
+		return rows.ToArray();
 	}
 }
