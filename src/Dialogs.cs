@@ -110,6 +110,7 @@ internal partial class Module1
 
 	internal static unsafe void bvl(CPcp01App* e, CCmdUI* pCmdUI, int nList)
 	{
+		CmdUIEnable(pCmdUI, 1);
 		CmdUISetCheck(pCmdUI, System.Array.Exists((nList == 0 ? "BS1 BS2 BS3 BS4" : "CR").Split(' '), l => Interaction.GetSetting("Pcp01", "CARC", l, "EMPTY") != "EMPTY") ? 1 : 0);
 	}
 
