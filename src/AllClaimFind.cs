@@ -30,7 +30,7 @@ namespace Pcp01
 			Module1.amx = Module1.FindClaim(Module1.theDoc, text.Text, start);
 			if (Module1.amx == -1)
 			{
-				MessageBox.Show(text.Text + " not found");
+				Module1.NotFound(text.Text);
 			}
 			Close();
 		}

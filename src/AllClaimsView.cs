@@ -50,7 +50,8 @@ internal partial class Module1
 			(WM_COMMAND, 0u, ID_NEXT, Sig.Command, (nint)(delegate*<CAllClaimsView*, void>)&cho),
 			(WM_COMMAND, 0u, ID_PREVIOUS, Sig.Command, (nint)(delegate*<CAllClaimsView*, void>)&chp),
 			(WM_COMMAND, 0u, ID_FIND, Sig.Command, (nint)(delegate*<CAllClaimsView*, void>)&cib),
-			(WM_COMMAND, 0u, ID_FIND_NEXT, Sig.Command, (nint)(delegate*<CAllClaimsView*, void>)&cid)));
+			(WM_COMMAND, 0u, ID_FIND_NEXT, Sig.Command, (nint)(delegate*<CAllClaimsView*, void>)&cid),
+			(WM_COMMAND, 0u, ID_FILE_PRINT, Sig.Command, (nint)(delegate*<CAllClaimsView*, void>)&AllClaimsViewOnFilePrint)));
 	}
 
 	internal static unsafe AFX_MSGMAP* bsm()

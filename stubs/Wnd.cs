@@ -373,11 +373,79 @@ internal partial class Module1
 		WindowControl(e).Text = text;
 	}
 
-	internal static unsafe int ctw(CView* e, CPrintInfo* pInfo) { throw new NotImplementedException("issue 7"); }
-	internal static unsafe void ctv(CView* e, CDC* pDC, CPrintInfo* pInfo) { throw new NotImplementedException("issue 7"); }
-	internal static unsafe void ViewOnPrint(CView* e, CDC* pDC, CPrintInfo* pInfo) { throw new NotImplementedException("issue 7"); }
-	internal static unsafe void EditViewOnPrint(CView* e, CDC* pDC, CPrintInfo* pInfo) { throw new NotImplementedException("issue 7"); }
-	internal static unsafe void ViewOnFilePrint(CView* e) { throw new NotImplementedException("issue 7"); }
+	internal static unsafe int ctw(CView* e, CPrintInfo* pInfo)
+	{
+		return 1;
+	}
+
+	internal static unsafe void ctv(CView* e, CDC* pDC, CPrintInfo* pInfo)
+	{
+	}
+
+	internal static unsafe void ViewOnPrint(CView* e, CDC* pDC, CPrintInfo* pInfo)
+	{
+		((delegate*<CView*, CDC*, void>)VirtualFunction(e, Slot.OnDraw))(e, pDC);
+	}
+
+	internal const int PageLines = 60;
+
+	internal static unsafe void EditViewOnPrint(CView* e, CDC* pDC, CPrintInfo* pInfo)
+	{
+		string[] lines = ((TextBox)WindowControl(e)).Lines;
+		int first = (*(int*)((byte*)pInfo + 20) - 1) * PageLines;
+		for (int i = first; i < lines.Length && i < first + PageLines; i++)
+		{
+			TextOut(pDC, 0, i - first, lines[i]);
+		}
+		if (first + PageLines >= lines.Length)
+		{
+			*(int*)((byte*)pInfo + 16) = 0;
+		}
+	}
+
+	// ---- the printer: a CDC's page is a list of lines; the job goes to Pcp01-print.txt ----
+
+	private static readonly Dictionary<nint, List<string>> printPages = new Dictionary<nint, List<string>>();
+
+	internal static unsafe void TextOut(CDC* dc, int x, int y, string text)
+	{
+		List<string> page = printPages[(nint)dc];
+		while (page.Count <= y)
+		{
+			page.Add("");
+		}
+		page[y] = page[y].PadRight(x + text.Length).Remove(x, text.Length).Insert(x, text);
+	}
+
+	/// <summary>
+	/// OnPreparePrinting, then page by page OnPrepareDC and, while +16 is set, OnPrint.
+	/// </summary>
+	internal static unsafe void ViewOnFilePrint(CView* e)
+	{
+		CPrintInfo* info = (CPrintInfo*)malloc(32u);
+		CDC* dc = (CDC*)malloc(8u);
+		*(int*)((byte*)info + 16) = 1;
+		List<string> pages = new List<string>();
+		if (((delegate*<CView*, CPrintInfo*, int>)VirtualFunction(e, Slot.OnPreparePrinting))(e, info) != 0)
+		{
+			while (true)
+			{
+				*(int*)((byte*)info + 20) = pages.Count + 1;
+				((delegate*<CView*, CDC*, CPrintInfo*, void>)VirtualFunction(e, Slot.OnPrepareDC))(e, dc, info);
+				if (*(int*)((byte*)info + 16) == 0)
+				{
+					break;
+				}
+				printPages[(nint)dc] = new List<string>();
+				((delegate*<CView*, CDC*, CPrintInfo*, void>)VirtualFunction(e, Slot.OnPrint))(e, dc, info);
+				pages.Add(string.Join("\n", printPages[(nint)dc]));
+			}
+			System.IO.File.WriteAllText("Pcp01-print.txt", string.Join("\f", pages));
+		}
+		printPages.Remove((nint)dc);
+		free(dc);
+		free(info);
+	}
 
 	// ---- CDocument: +4 CString path, +8 CString title, +12 modified, +16 CPtrArray views ----
 
