@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Windows.Forms;
 
 internal static class Program
@@ -40,8 +39,8 @@ internal partial class Module1
 	// file given on the command line or starts a new document.
 	internal static unsafe void AppInitInstance(CPcp01App* e, string[] args)
 	{
-		*(int*)((byte*)e + 160) = (int)LoadCompanies(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "intermed.dat"));
-		*(int*)((byte*)e + 164) = (int)LoadCompanies(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "provider.dat"));
+		*(int*)((byte*)e + 160) = (int)LoadCompanies(RecordsPath("intermed.dat"));
+		*(int*)((byte*)e + 164) = (int)LoadCompanies(RecordsPath("provider.dat"));
 		theDoc = DocConstruct((CPcp01Doc*)@new(384u));
 		theFrame = FrameConstruct((CPcp01Frame*)@new(216u));
 		FrameCreate((CFrameWnd*)theFrame, MainMenu);
