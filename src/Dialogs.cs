@@ -96,16 +96,7 @@ internal partial class Module1
 			return "";
 		}
 		CSegmentFile* file = (CSegmentFile*)((byte*)theDoc + 244);
-		int st = *(int*)((byte*)theDoc + 240);
-		for (int i = st < cbu(file) ? ArrayGetAt((byte*)file + 72, st) : 0; i < cbt(file); i++)
-		{
-			string[] tokens = ManagedString(cbg((CHugeArray*)((byte*)file + 116), i)).Split((char)cbx(file));
-			if (tokens[0] == id)
-			{
-				return tokens.Length > n ? tokens[n] : "";
-			}
-		}
-		return "";
+		return Fields(file, FindLine(file, LineAt(file, 72, *(int*)((byte*)theDoc + 240)), id))[n];
 	}
 
 	internal static unsafe void bvl(CPcp01App* e, CCmdUI* pCmdUI, int nList)
