@@ -99,5 +99,6 @@ internal partial class Module1
 			SendMessageA(hWnd, LB_ADDSTRING, 0u, (int)row);
 			free(row);
 		}
+		chi(e);
 	}
 }

@@ -123,6 +123,7 @@ internal partial class Module1
 	{
 		EditSetText((CWnd*)*(int*)((byte*)e + 132), JoinLines((CStringArray*)((byte*)e + 140)));
 		EditSetText((CWnd*)*(int*)((byte*)e + 136), JoinLines((CStringArray*)((byte*)e + 160)));
+		bzi(theFrame);
 	}
 
 	// ---- Bill Type Summary: CEditViewEx + 200 FindDlgResults ----

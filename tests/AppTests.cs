@@ -42,6 +42,7 @@ public unsafe class AppTests : IDisposable
 		Assert.StartsWith("PCN1001", (string)List.Items[0]);
 		Assert.Contains("Page 1 of 2", Status);
 		Command(Module1.ID_NEXT);
+		Assert.Contains("Page 2 of 2", Status);
 		Command(Module1.ID_NEXT);
 		Assert.Equal(7, List.Items.Count);
 		Assert.StartsWith("PCN1021", (string)List.Items[0]);
@@ -70,6 +71,7 @@ public unsafe class AppTests : IDisposable
 		Assert.Contains("PCN1003", Text((void*)*(int*)(View(1) + 132)));
 		Command(Module1.ID_NEXT);
 		Assert.Contains("PCN1004", Text((void*)*(int*)(View(1) + 132)));
+		Assert.Contains("Claim 4 of 27", Status);
 		Module1.SendMessageA(*(int*)(View(1) + 32), Module1.WM_USER + 1, 26u, 0);
 		Command(Module1.ID_NEXT);
 		Assert.Contains("PCN1027", Text((void*)*(int*)(View(1) + 132)));
