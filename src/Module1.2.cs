@@ -35,9 +35,9 @@ partial class Module1
 		//  If so, do nothing.
 		if (pString.IndexOf(s) == -1)
 		{
-			// The "EMPTY" placeholder is replaced outright, so the result holds just the new entry
-			// and not the placeholder text.
-			if (pString == "EMPTY")
+			// The "EMPTY" placeholder or an empty list is replaced outright, so the result holds
+			// just the new entry and not the placeholder text.
+			if (pString == "EMPTY" || pString.Length == 0)
 			{
 				wkRet = s;
 			}
