@@ -92,7 +92,7 @@ internal partial class Module1
 		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
 		int hWnd = *(int*)((byte*)e + 164);
 		SendMessageA(hWnd, LB_RESETCONTENT, 0u, 0);
-		int claims = cbv((CSegmentFile*)((byte*)document + 244));
+		int claims = SegmentFileGetClaimCount((CSegmentFile*)((byte*)document + 244));
 		for (int claim = *(int*)((byte*)e + 372) * akw; claim < claims && claim < (*(int*)((byte*)e + 372) + 1) * akw; claim++)
 		{
 			sbyte* row = ArenaString(ClaimRowText(document, claim));

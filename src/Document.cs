@@ -17,7 +17,7 @@ internal partial class Module1
 	{
 		CSegmentFile* file = (CSegmentFile*)((byte*)e + 244);
 		CSegmentFilePosition* position = (CSegmentFilePosition*)((byte*)e + 216);
-		cbp(file);
+		SegmentFileClose(file);
 		byte[] bytes;
 		try
 		{
@@ -33,27 +33,27 @@ internal partial class Module1
 		*(int*)((byte*)file + 8) = (int)text;
 		Marshal.Copy(bytes, 0, (nint)text, bytes.Length);
 		*(int*)((byte*)file + 20) = bytes.Length;
-		cca(file);
+		SegmentFileReadSeparators(file);
 		sbyte* crlf = stackalloc sbyte[] { 13, 10, 0 };
 		sbyte* terminator = stackalloc sbyte[] { *((sbyte*)file + 92), 0 };
 		_hstr_removechars(text, crlf);
 		for (sbyte* line = _hstrtok2(text, terminator); line != null; line = _hstrtok2(null, terminator))
 		{
-			string id = SegmentId(line, cbx(file));
+			string id = SegmentId(line, SegmentFileGetElementSeparator(file));
 			int offset = id == "CLP" ? 32 : id == "LX" ? 52 : id == "ST" ? 72 : 0;
 			if (offset != 0)
 			{
-				ArrayAdd((byte*)file + offset, cbt(file));
+				ArrayAdd((byte*)file + offset, SegmentFileGetLineCount(file));
 			}
 			HugeArrayAdd((CHugeArray*)((byte*)file + 116), line);
 		}
 		*(int*)((byte*)position + 4) = (int)file;
-		ccu(position);
-		cdg(position, 0);
-		cdh(position, 0);
-		cdj(position, 0);
-		amy = cbv(file) - 1;
-		akv = (cbv(file) - 1) / akw;
+		PositionReset(position);
+		PositionSetClaim(position, 0);
+		PositionSetBillType(position, 0);
+		PositionSetProvider(position, 0);
+		amy = SegmentFileGetClaimCount(file) - 1;
+		akv = (SegmentFileGetClaimCount(file) - 1) / akw;
 		if (bde == null)
 		{
 			bde = ArenaString("Claim has a reason code on the CR list");
@@ -85,37 +85,37 @@ internal partial class Module1
 		return Math.Max(0, Math.Min(index, ArrayGetSize((byte*)*(int*)((byte*)e + 4) + offset) - 1));
 	}
 
-	internal static unsafe void cdg(CSegmentFilePosition* e, int iClaim)
+	internal static unsafe void PositionSetClaim(CSegmentFilePosition* e, int iClaim)
 	{
 		CSegmentFile* file = (CSegmentFile*)*(int*)((byte*)e + 4);
 		*(int*)((byte*)e + 12) = Clamp(e, 32, iClaim);
 		*(int*)((byte*)e + 8) = LineAt(file, 32, *(int*)((byte*)e + 12));
-		cdh(e, IndexBefore(file, 52, ccw(e)));
-		cdj(e, IndexBefore(file, 72, ccw(e)));
+		PositionSetBillType(e, IndexBefore(file, 52, PositionGetClaimLine(e)));
+		PositionSetProvider(e, IndexBefore(file, 72, PositionGetClaimLine(e)));
 	}
 
-	internal static unsafe void cdh(CSegmentFilePosition* e, int iBillType)
+	internal static unsafe void PositionSetBillType(CSegmentFilePosition* e, int iBillType)
 	{
 		*(int*)((byte*)e + 16) = Clamp(e, 52, iBillType);
 		*(int*)((byte*)e + 20) = LineAt((CSegmentFile*)*(int*)((byte*)e + 4), 52, *(int*)((byte*)e + 16));
 	}
 
-	internal static unsafe void cdj(CSegmentFilePosition* e, int iProvider)
+	internal static unsafe void PositionSetProvider(CSegmentFilePosition* e, int iProvider)
 	{
 		*(int*)((byte*)e + 24) = Clamp(e, 72, iProvider);
 	}
 
-	internal static unsafe int cdq(CSegmentFilePosition* e)
+	internal static unsafe int PositionIsLastClaim(CSegmentFilePosition* e)
 	{
 		return *(int*)((byte*)e + 12) == Clamp(e, 32, int.MaxValue) ? 1 : 0;
 	}
 
-	internal static unsafe int cdr(CSegmentFilePosition* e)
+	internal static unsafe int PositionIsLastBillType(CSegmentFilePosition* e)
 	{
 		return *(int*)((byte*)e + 16) == Clamp(e, 52, int.MaxValue) ? 1 : 0;
 	}
 
-	internal static unsafe int cds(CSegmentFilePosition* e)
+	internal static unsafe int PositionIsLastProvider(CSegmentFilePosition* e)
 	{
 		return *(int*)((byte*)e + 24) == Clamp(e, 72, int.MaxValue) ? 1 : 0;
 	}
@@ -127,17 +127,17 @@ internal partial class Module1
 		CSegment* segment = MakeSegment(file, line);
 		CPtrArray* elements = (CPtrArray*)malloc(20u);
 		((delegate*<CSegment*, CPtrArray*, void>)SegmentFunction(segment, SegmentSlot.GetElements))(segment, elements);
-		List<string> fields = new List<string> { ManagedString(ccf(segment)) };
+		List<string> fields = new List<string> { ManagedString(SegmentGetId(segment)) };
 		for (int i = 0; i < ArrayGetSize(elements); i++)
 		{
-			fields.Add(ManagedString(ccm((CElement*)ArrayGetAt(elements, i))));
+			fields.Add(ManagedString(ElementGetValue((CElement*)ArrayGetAt(elements, i))));
 		}
 		free((void*)*(int*)((byte*)elements + 4));
 		free(elements);
 		delete(segment);
 		if (fields.Count == 2)
 		{
-			fields = new List<string>(fields[1].Split((char)(byte)cbx(file)));
+			fields = new List<string>(fields[1].Split((char)(byte)SegmentFileGetElementSeparator(file)));
 		}
 		while (fields.Count < 25)
 		{
@@ -150,7 +150,7 @@ internal partial class Module1
 	private static unsafe List<string[]> ClaimFields(CSegmentFile* file, int line)
 	{
 		List<string[]> claim = new List<string[]> { Fields(file, line) };
-		for (string[] f = Fields(file, ++line); line < cbt(file) && f[0] != "CLP" && f[0] != "LX" && f[0] != "SE"; f = Fields(file, ++line))
+		for (string[] f = Fields(file, ++line); line < SegmentFileGetLineCount(file) && f[0] != "CLP" && f[0] != "LX" && f[0] != "SE"; f = Fields(file, ++line))
 		{
 			claim.Add(f);
 		}
@@ -159,7 +159,7 @@ internal partial class Module1
 
 	private static unsafe int FindLine(CSegmentFile* file, int from, string id)
 	{
-		while (from < cbt(file) && SegmentId(cbg((CHugeArray*)((byte*)file + 116), from), cbx(file)) != id)
+		while (from < SegmentFileGetLineCount(file) && SegmentId(HugeArrayGetAt((CHugeArray*)((byte*)file + 116), from), SegmentFileGetElementSeparator(file)) != id)
 		{
 			from++;
 		}
@@ -218,7 +218,7 @@ internal partial class Module1
 		int count = 0;
 		double billed = 0d, paid = 0d;
 		int* flags = stackalloc int[4];
-		for (int i = 0; i < cbv(file); i++)
+		for (int i = 0; i < SegmentFileGetClaimCount(file); i++)
 		{
 			int line = LineAt(file, 32, i);
 			if (line <= from || line >= to)
@@ -261,7 +261,7 @@ internal partial class Module1
 		{
 			cqt(lines, 0, -1);
 		}
-		int lx = ccy(position), billType = *(int*)((byte*)position + 16);
+		int lx = PositionGetBillTypeLine(position), billType = *(int*)((byte*)position + 16);
 		StringArrayAdd(lines, "Bill type " + Fields(file, lx)[1]);
 		for (string[] f = Fields(file, lx + 1); f[0] == "TS3" || f[0] == "TS2"; f = Fields(file, ++lx + 1))
 		{
@@ -287,7 +287,7 @@ internal partial class Module1
 	// the key of the segment at line.
 	private static unsafe void CompanyLines(CStringArray* lines, string title, CSegmentFile* file, int line, int offset)
 	{
-		if (theApp == null || *(int*)((byte*)theApp + offset) == 0 || line >= cbt(file))
+		if (theApp == null || *(int*)((byte*)theApp + offset) == 0 || line >= SegmentFileGetLineCount(file))
 		{
 			return;
 		}
@@ -313,7 +313,7 @@ internal partial class Module1
 			cqt(header, 0, -1);
 			cqt(detail, 0, -1);
 		}
-		List<string[]> claim = ClaimFields(file, ccw(position));
+		List<string[]> claim = ClaimFields(file, PositionGetClaimLine(position));
 		string[] clp = claim[0];
 		StringArrayAdd(header, "Claim " + clp[1] + "   Patient " + Patient(claim) + "   Status " + clp[2]);
 		StringArrayAdd(header, "ICN " + clp[7] + "   Bill type " + clp[8] + clp[9]);
@@ -324,7 +324,7 @@ internal partial class Module1
 			string text = f[0] == "DTM" ? "  Date " + f[1] + " " + f[2] : f[0] == "CAS" ? Adjustments(f) : null;
 			if (f[0] == "SVC")
 			{
-				services.Add(f[1].Substring(f[1].IndexOf((char)(byte)cby(file)) + 1) + "   Billed " + f[2] + "   Paid " + f[3]);
+				services.Add(f[1].Substring(f[1].IndexOf((char)(byte)SegmentFileGetComponentSeparator(file)) + 1) + "   Billed " + f[2] + "   Paid " + f[3]);
 			}
 			else if (text != null && services.Count > 0)
 			{
@@ -340,7 +340,7 @@ internal partial class Module1
 			StringArrayAdd(detail, service);
 		}
 		CompanyLines(header, "Intermediary ", file, FindLine(file, 0, "TRN"), 160);
-		CompanyLines(header, "Provider ", file, FindLine(file, ccy(position), "TS3"), 164);
+		CompanyLines(header, "Provider ", file, FindLine(file, PositionGetBillTypeLine(position), "TS3"), 164);
 	}
 
 	internal static unsafe string bux(string code)
@@ -381,7 +381,7 @@ internal partial class Module1
 		CSegmentFile* file = (CSegmentFile*)((byte*)e + 244);
 		int provider = *(int*)((byte*)e + 240);
 		int from = LineAt(file, 72, provider);
-		int to = provider + 1 < cbu(file) ? LineAt(file, 72, provider + 1) : cbt(file);
+		int to = provider + 1 < SegmentFileGetProviderCount(file) ? LineAt(file, 72, provider + 1) : SegmentFileGetLineCount(file);
 		cqt(lines, 0, -1);
 		for (int i = from; i < to; i++)
 		{

@@ -25,7 +25,7 @@ internal partial class Module1
 		}
 		else
 		{
-			cdg((CSegmentFilePosition*)(*(int*)((byte*)e + 116) + 216), claim);
+			PositionSetClaim((CSegmentFilePosition*)(*(int*)((byte*)e + 116) + 216), claim);
 		}
 		return claim;
 	}

@@ -50,8 +50,8 @@ internal partial class Module1
 		{
 			return;
 		}
-		int claims = cbv((CSegmentFile*)((byte*)theDoc + 244));
-		string text = claims == 0 ? "No claims" : "Claim " + (ccx((CSegmentFilePosition*)((byte*)theDoc + 216)) + 1) + " of " + claims;
+		int claims = SegmentFileGetClaimCount((CSegmentFile*)((byte*)theDoc + 244));
+		string text = claims == 0 ? "No claims" : "Claim " + (PositionGetClaim((CSegmentFilePosition*)((byte*)theDoc + 216)) + 1) + " of " + claims;
 		int view = *(int*)((byte*)e + 116);
 		if (view != 0 && view == *(int*)((byte*)e + 200))
 		{

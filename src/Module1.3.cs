@@ -16,7 +16,7 @@ internal partial class Module1
 
 	internal static unsafe sbyte* cbc(CRefSegment* e)
 	{
-		return ccm((CElement*)((byte*)e + 1064));
+		return ElementGetValue((CElement*)((byte*)e + 1064));
 	}
 
 	internal static unsafe void cbe(CRefSegment* e, CPtrArray* pElems)
@@ -27,7 +27,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe int cbk(CHugeArray* e)
+	internal static unsafe int HugeArrayGetSize(CHugeArray* e)
 	{
 		return *(int*)((byte*)e + 20);
 	}
@@ -36,7 +36,7 @@ internal partial class Module1
 	/// Unlock comes before free. Each handle is zeroed once released, so a second call skips the
 	/// Win32 calls and only empties the arrays.
 	/// </summary>
-	internal static unsafe void cbp(CSegmentFile* e)
+	internal static unsafe void SegmentFileClose(CSegmentFile* e)
 	{
 		if (*(int*)((byte*)e + 8) != 0)
 		{
@@ -49,29 +49,29 @@ internal partial class Module1
 			GlobalFree(handle);
 			*(int*)((byte*)e + 4) = 0;
 		}
-		cbi((CHugeArray*)((byte*)e + 116));
+		HugeArrayRemoveAll((CHugeArray*)((byte*)e + 116));
 		ctl((CDWordArray*)((byte*)e + 72), 0, -1);
 		ctl((CDWordArray*)((byte*)e + 52), 0, -1);
 		ctl((CDWordArray*)((byte*)e + 32), 0, -1);
 	}
 
-	internal static unsafe sbyte* cbs(CSegmentFile* e, int iIndex, sbyte * cpTarget, int iMaxLen)
+	internal static unsafe sbyte* SegmentFileGetLine(CSegmentFile* e, int iIndex, sbyte * cpTarget, int iMaxLen)
 	{
 		// Returns null for a null target or a negative index; nothing is copied then.
 		if (cpTarget != null && iIndex >= 0)
 		{
 			CHugeArray* lines = (CHugeArray*)((byte*)e + 116);
-			if (iIndex <= cbk(lines))
+			if (iIndex <= HugeArrayGetSize(lines))
 			{
 				// A negative iMaxLen copies the whole line unbounded; otherwise at most iMaxLen
 				// characters are copied.
 				if (iMaxLen < 0)
 				{
-					_hstrcpy(cpTarget, (sbyte*)cbg(lines, iIndex));
+					_hstrcpy(cpTarget, (sbyte*)HugeArrayGetAt(lines, iIndex));
 				}
 				else
 				{
-					_hstrncpy(cpTarget, (sbyte*)cbg(lines, iIndex), iMaxLen);
+					_hstrncpy(cpTarget, (sbyte*)HugeArrayGetAt(lines, iIndex), iMaxLen);
 				}
 				return cpTarget;
 			}
@@ -79,32 +79,32 @@ internal partial class Module1
 		return null;
 	}
 
-	internal static unsafe int cbt(CSegmentFile* e)
+	internal static unsafe int SegmentFileGetLineCount(CSegmentFile* e)
 	{
-		return cbk((CHugeArray*)((byte*)e + 116));
+		return HugeArrayGetSize((CHugeArray*)((byte*)e + 116));
 	}
 
-	internal static unsafe int cbu(CSegmentFile* e)
+	internal static unsafe int SegmentFileGetProviderCount(CSegmentFile* e)
 	{
 		return *(int*)((byte*)e + 80);
 	}
 
-	internal static unsafe int cbv(CSegmentFile* e)
+	internal static unsafe int SegmentFileGetClaimCount(CSegmentFile* e)
 	{
 		return *(int*)((byte*)e + 40);
 	}
 
-	internal static unsafe int cbw(CSegmentFile* e)
+	internal static unsafe int SegmentFileGetLength(CSegmentFile* e)
 	{
 		return *(int*)((byte*)e + 20);
 	}
 
-	internal static unsafe sbyte cbx(CSegmentFile* e)
+	internal static unsafe sbyte SegmentFileGetElementSeparator(CSegmentFile* e)
 	{
 		return *((sbyte*)e + 93);
 	}
 
-	internal static unsafe sbyte cby(CSegmentFile* e)
+	internal static unsafe sbyte SegmentFileGetComponentSeparator(CSegmentFile* e)
 	{
 		return *((sbyte*)e + 94);
 	}
@@ -112,10 +112,10 @@ internal partial class Module1
 	/// <summary>
 	/// Scans at most 106 counted characters of the buffer, stopping early at a NUL. CR and LF are
 	/// skipped without advancing position, so a header broken across lines is indexed as one run of
-	/// text. Characters 3, 104 and 105 are kept at bytes 93, 94 and 92; cbx and cby read the first
-	/// two.
+	/// text. Characters 3, 104 and 105 are kept at bytes 93, 94 and 92;
+	/// SegmentFileGetElementSeparator and SegmentFileGetComponentSeparator read the first two.
 	/// </summary>
-	internal static unsafe void cca(CSegmentFile* e)
+	internal static unsafe void SegmentFileReadSeparators(CSegmentFile* e)
 	{
 		sbyte* text = (sbyte*)*(int*)((byte*)e + 8);
 		int position = 0;
@@ -142,43 +142,43 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe sbyte* ccf(CSegment* e)
+	internal static unsafe sbyte* SegmentGetId(CSegment* e)
 	{
 		return (sbyte*)*(int*)((byte*)e + 4);
 	}
 
-	internal static unsafe int ccg(CSegment* e)
+	internal static unsafe int SegmentIsEmpty(CSegment* e)
 	{
-		// Returns 1 while the byte at offset 12 is zero; cch clears that byte.
+		// Returns 1 while the byte at offset 12 is zero; SegmentSetEmpty clears that byte.
 		return *((sbyte*)e + 12) == 0 ? 1 : 0;
 	}
 
-	internal static unsafe void cch(CSegment* e)
+	internal static unsafe void SegmentSetEmpty(CSegment* e)
 	{
 		*((sbyte*)e + 12) = 0;
 	}
 
 	/// <summary>
-	/// A missing value reads as 0, same as in cco.
+	/// A missing value reads as 0, same as in ElementGetInt.
 	/// </summary>
-	internal static unsafe double ccn(CElement* e)
+	internal static unsafe double ElementGetDouble(CElement* e)
 	{
 		sbyte* value = (sbyte*)*(int*)((byte*)e + 8);
 		return value != null ? atof(value) : 0d;
 	}
 
-	internal static unsafe int cco(CElement* e)
+	internal static unsafe int ElementGetInt(CElement* e)
 	{
 		sbyte* value = (sbyte*)*(int*)((byte*)e + 8);
 		return value != null ? atoi(value) : 0;
 	}
 
-	internal static unsafe sbyte* ccr(CElement* e)
+	internal static unsafe sbyte* ElementGetHeader(CElement* e)
 	{
 		return (sbyte*)*(int*)((byte*)e + 4);
 	}
 
-	internal static unsafe void ccs(CElement* e, sbyte * cpHeader)
+	internal static unsafe void ElementSetHeader(CElement* e, sbyte * cpHeader)
 	{
 		*(int*)((byte*)e + 4) = (int)cpHeader;
 	}
@@ -187,7 +187,7 @@ internal partial class Module1
 	/// A null cpCompare matches only an element with no value; a non-null cpCompare never matches a
 	/// missing value.
 	/// </summary>
-	internal static unsafe int cct(CElement* e, sbyte * cpCompare)
+	internal static unsafe int ElementEquals(CElement* e, sbyte * cpCompare)
 	{
 		sbyte* value = (sbyte*)*(int*)((byte*)e + 8);
 		if (cpCompare == null)
@@ -201,7 +201,7 @@ internal partial class Module1
 		return 0;
 	}
 
-	internal static unsafe sbyte* bqp(CElement* e, sbyte * cpBuffer)
+	internal static unsafe sbyte* ElementSetValue(CElement* e, sbyte * cpBuffer)
 	{
 		*(int*)((byte*)e + 8) = (int)cpBuffer;
 		return cpBuffer;
@@ -210,7 +210,7 @@ internal partial class Module1
 	/// <summary>
 	/// Clears the five counters from offset 8 to 24; the word at offset 4 is left unchanged.
 	/// </summary>
-	internal static unsafe void ccu(CSegmentFilePosition* e)
+	internal static unsafe void PositionReset(CSegmentFilePosition* e)
 	{
 		*(int*)((byte*)e + 8) = 0;
 		*(int*)((byte*)e + 12) = 0;
@@ -219,72 +219,72 @@ internal partial class Module1
 		*(int*)((byte*)e + 24) = 0;
 	}
 
-	internal static unsafe int ccw(CSegmentFilePosition* e)
+	internal static unsafe int PositionGetClaimLine(CSegmentFilePosition* e)
 	{
 		return *(int*)((byte*)e + 8);
 	}
 
-	internal static unsafe int ccx(CSegmentFilePosition* e)
+	internal static unsafe int PositionGetClaim(CSegmentFilePosition* e)
 	{
 		return *(int*)((byte*)e + 12);
 	}
 
-	internal static unsafe int ccy(CSegmentFilePosition* e)
+	internal static unsafe int PositionGetBillTypeLine(CSegmentFilePosition* e)
 	{
 		return *(int*)((byte*)e + 20);
 	}
 
 	/// <summary>
-	/// Moves the claim index at offset 12 forward by one; cdl and cdm do the same for offsets 16
-	/// and 24.
+	/// Moves the claim index at offset 12 forward by one; PositionNextBillType and
+	/// PositionNextProvider do the same for offsets 16 and 24.
 	/// </summary>
-	internal static unsafe void cdk(CSegmentFilePosition* e)
+	internal static unsafe void PositionNextClaim(CSegmentFilePosition* e)
 	{
-		cdq(e);
-		cdg(e, *(int*)((byte*)e + 12) + 1);
+		PositionIsLastClaim(e);
+		PositionSetClaim(e, *(int*)((byte*)e + 12) + 1);
 	}
 
-	internal static unsafe void cdl(CSegmentFilePosition* e)
+	internal static unsafe void PositionNextBillType(CSegmentFilePosition* e)
 	{
-		cdr(e);
-		cdh(e, *(int*)((byte*)e + 16) + 1);
+		PositionIsLastBillType(e);
+		PositionSetBillType(e, *(int*)((byte*)e + 16) + 1);
 	}
 
-	internal static unsafe void cdm(CSegmentFilePosition* e)
+	internal static unsafe void PositionNextProvider(CSegmentFilePosition* e)
 	{
-		cds(e);
-		cdj(e, *(int*)((byte*)e + 24) + 1);
+		PositionIsLastProvider(e);
+		PositionSetProvider(e, *(int*)((byte*)e + 24) + 1);
 	}
 
-	internal static unsafe void cdn(CSegmentFilePosition* e)
+	internal static unsafe void PositionPreviousClaim(CSegmentFilePosition* e)
 	{
-		cdt(e);
-		cdg(e, *(int*)((byte*)e + 12) - 1);
+		PositionIsFirstClaim(e);
+		PositionSetClaim(e, *(int*)((byte*)e + 12) - 1);
 	}
 
-	internal static unsafe void cdo(CSegmentFilePosition* e)
+	internal static unsafe void PositionPreviousBillType(CSegmentFilePosition* e)
 	{
-		cdu(e);
-		cdh(e, *(int*)((byte*)e + 16) - 1);
+		PositionIsFirstBillType(e);
+		PositionSetBillType(e, *(int*)((byte*)e + 16) - 1);
 	}
 
-	internal static unsafe void cdp(CSegmentFilePosition* e)
+	internal static unsafe void PositionPreviousProvider(CSegmentFilePosition* e)
 	{
-		cdv(e);
-		cdj(e, *(int*)((byte*)e + 24) - 1);
+		PositionIsFirstProvider(e);
+		PositionSetProvider(e, *(int*)((byte*)e + 24) - 1);
 	}
 
-	internal static unsafe int cdt(CSegmentFilePosition* e)
+	internal static unsafe int PositionIsFirstClaim(CSegmentFilePosition* e)
 	{
 		return *(int*)((byte*)e + 12) == 0 ? 1 : 0;
 	}
 
-	internal static unsafe int cdu(CSegmentFilePosition* e)
+	internal static unsafe int PositionIsFirstBillType(CSegmentFilePosition* e)
 	{
 		return *(int*)((byte*)e + 16) == 0 ? 1 : 0;
 	}
 
-	internal static unsafe int cdv(CSegmentFilePosition* e)
+	internal static unsafe int PositionIsFirstProvider(CSegmentFilePosition* e)
 	{
 		return *(int*)((byte*)e + 24) == 0 ? 1 : 0;
 	}
@@ -296,7 +296,7 @@ internal partial class Module1
 
 	internal static unsafe sbyte* cea(CSeSegment* e)
 	{
-		return ccm((CElement*)((byte*)e + 1040));
+		return ElementGetValue((CElement*)((byte*)e + 1040));
 	}
 
 	internal static unsafe void cec(CSeSegment* e, CPtrArray* pElems)
@@ -315,7 +315,7 @@ internal partial class Module1
 
 	internal static unsafe sbyte* cfq(CStSegment* e)
 	{
-		return ccm((CElement*)((byte*)e + 1064));
+		return ElementGetValue((CElement*)((byte*)e + 1064));
 	}
 
 	internal static unsafe void cfs(CStSegment* e, CPtrArray* pElems)
@@ -339,7 +339,7 @@ internal partial class Module1
 
 	internal static unsafe sbyte* cga(CTrnSegment* e)
 	{
-		return ccm((CElement*)((byte*)e + 1088));
+		return ElementGetValue((CElement*)((byte*)e + 1088));
 	}
 
 	internal static unsafe void cgc(CTrnSegment* e, CPtrArray* pElems)
@@ -360,7 +360,7 @@ internal partial class Module1
 
 	internal static unsafe sbyte* cgh(CTs3Segment* e)
 	{
-		return ccm((CElement*)((byte*)e + 1040));
+		return ElementGetValue((CElement*)((byte*)e + 1040));
 	}
 
 	internal static unsafe void cgj(CTs3Segment* e, CPtrArray* pElems)
@@ -377,7 +377,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void cgn(CUnknownSegment* e)
 	{
-		bqp((CElement*)((byte*)e + 1040), (sbyte*)((byte*)e + 12));
+		ElementSetValue((CElement*)((byte*)e + 1040), (sbyte*)((byte*)e + 12));
 	}
 
 	internal static unsafe void cgo(CUnknownSegment* e, CPtrArray* pElems)
@@ -479,14 +479,14 @@ internal partial class Module1
 		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
 		cql((CWnd*)((byte*)e + 132));
 		CSegmentFilePosition* position = (CSegmentFilePosition*)((byte*)document + 216);
-		int claim = ccx(position);
+		int claim = PositionGetClaim(position);
 		*(int*)((byte*)e + 372) = claim / akw;
 		chj(e);
 		SendMessageA(*(int*)((byte*)e + 164), 390u, (uint)(claim % akw), 0);
 		// The selection is read back instead of reusing claim, so the document position matches
 		// the row the list actually holds.
 		int selected = SendMessageA(*(int*)((byte*)e + 164), 392u, 0u, 0);
-		cdg(position, *(int*)((byte*)e + 372) * akw + selected);
+		PositionSetClaim(position, *(int*)((byte*)e + 372) * akw + selected);
 		chi(e);
 	}
 
@@ -495,8 +495,8 @@ internal partial class Module1
 		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
 		int selected = SendMessageA(*(int*)((byte*)e + 164), 392u, 0u, 0);
 		CSegmentFilePosition* position = (CSegmentFilePosition*)((byte*)document + 216);
-		cdg(position, *(int*)((byte*)e + 372) * akw + selected);
-		if (bqn(document, ccw(position)) != 0)
+		PositionSetClaim(position, *(int*)((byte*)e + 372) * akw + selected);
+		if (bqn(document, PositionGetClaimLine(position)) != 0)
 		{
 			ctz((CWnd*)((byte*)e + 256), bde);
 		}
@@ -600,7 +600,7 @@ internal partial class Module1
 	internal static unsafe void cig(CAllClaimsView* e, int claim)
 	{
 		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
-		cdg((CSegmentFilePosition*)((byte*)document + 216), claim);
+		PositionSetClaim((CSegmentFilePosition*)((byte*)document + 216), claim);
 		*(int*)((byte*)e + 416) = claim;
 		cql((CWnd*)((byte*)e + 132));
 		*(int*)((byte*)e + 372) = claim / akw;
@@ -654,7 +654,7 @@ internal partial class Module1
 	internal static unsafe void ciu(CBillTypeSummaryView* e)
 	{
 		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
-		cdl((CSegmentFilePosition*)((byte*)document + 216));
+		PositionNextBillType((CSegmentFilePosition*)((byte*)document + 216));
 		bqy((CPcp01Doc*)*(int*)((byte*)e + 116), (CStringArray*)((byte*)e + 172), 0);
 		cjn((CEditViewEx*)e);
 	}
@@ -662,7 +662,7 @@ internal partial class Module1
 	internal static unsafe void civ(CBillTypeSummaryView* e)
 	{
 		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
-		cdo((CSegmentFilePosition*)((byte*)document + 216));
+		PositionPreviousBillType((CSegmentFilePosition*)((byte*)document + 216));
 		bqy((CPcp01Doc*)*(int*)((byte*)e + 116), (CStringArray*)((byte*)e + 172), 0);
 		cjn((CEditViewEx*)e);
 	}
@@ -670,7 +670,7 @@ internal partial class Module1
 	internal static unsafe void ciy(CBillTypeSummaryView* e)
 	{
 		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
-		cix(e, ccx((CSegmentFilePosition*)((byte*)document + 216)) + 1, (FindDlgResults*)((byte*)e + 200));
+		cix(e, PositionGetClaim((CSegmentFilePosition*)((byte*)document + 216)) + 1, (FindDlgResults*)((byte*)e + 200));
 	}
 
 	internal static unsafe int cjb(CBillTypeSummaryView* e, CPrintInfo* pInfo)
@@ -773,7 +773,7 @@ internal partial class Module1
 	internal static unsafe void ckf(COneClaimView* e, int claim)
 	{
 		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
-		cdg((CSegmentFilePosition*)((byte*)document + 216), claim);
+		PositionSetClaim((CSegmentFilePosition*)((byte*)document + 216), claim);
 		cke(e);
 	}
 
@@ -806,14 +806,14 @@ internal partial class Module1
 	internal static unsafe void ckq(COneClaimView* e)
 	{
 		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
-		cdk((CSegmentFilePosition*)((byte*)document + 216));
+		PositionNextClaim((CSegmentFilePosition*)((byte*)document + 216));
 		cke(e);
 	}
 
 	internal static unsafe void ckr(COneClaimView* e)
 	{
 		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
-		cdn((CSegmentFilePosition*)((byte*)document + 216));
+		PositionPreviousClaim((CSegmentFilePosition*)((byte*)document + 216));
 		cke(e);
 	}
 
@@ -837,7 +837,7 @@ internal partial class Module1
 			if (amx != -1)
 			{
 				CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
-				cdg((CSegmentFilePosition*)((byte*)document + 216), amx);
+				PositionSetClaim((CSegmentFilePosition*)((byte*)document + 216), amx);
 				cke(e);
 			}
 			else
@@ -850,7 +850,7 @@ internal partial class Module1
 	internal static unsafe void ckv(COneClaimView* e)
 	{
 		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
-		cku(e, ccx((CSegmentFilePosition*)((byte*)document + 216)) + 1, (FindDlgResults*)((byte*)e + 232));
+		cku(e, PositionGetClaim((CSegmentFilePosition*)((byte*)document + 216)) + 1, (FindDlgResults*)((byte*)e + 232));
 	}
 
 	internal static unsafe void cky(COneClaimView* e, uint nType, int cx, int cy)

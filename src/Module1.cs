@@ -1,6 +1,6 @@
 internal partial class Module1 {
     internal static unsafe sbyte* GetAmtKey(CAmtSegment* segment) {
-        return ccm((CElement*)((nint)segment + 1040));
+        return ElementGetValue((CElement*)((nint)segment + 1040));
     }
     /// <summary>
     /// Each call reads the count at offset 8 again, so every element is appended after the last
@@ -21,7 +21,7 @@ internal partial class Module1 {
     internal static unsafe sbyte* GetBprKey(CBprSegment* segment) {
         // The key is the element at 1400. With elements 24 bytes apart from 1040, that is index
         // (1400 - 1040) / 24 = 15, the sixteenth element.
-        return ccm((CElement*)((nint)segment + 1400));
+        return ElementGetValue((CElement*)((nint)segment + 1400));
     }
     internal static unsafe void GetBprElements(CBprSegment* segment, CPtrArray* pElems) {
         cpf(pElems, *(int*)((nint)pElems + 8), (void*)((nint)segment + 1040));
@@ -182,7 +182,7 @@ internal partial class Module1 {
     internal static unsafe void delete(void* pointer, void* place) {
     }
     internal static unsafe sbyte* GetCasKey(CCasSegment* segment) {
-        return ccm((CElement*)((nint)segment + 1040));
+        return ElementGetValue((CElement*)((nint)segment + 1040));
     }
     internal static unsafe void GetCasElements(CCasSegment* segment, CPtrArray* pElems) {
         cpf(pElems, *(int*)((nint)pElems + 8), (void*)((nint)segment + 1040));
@@ -206,7 +206,7 @@ internal partial class Module1 {
         cpf(pElems, *(int*)((nint)pElems + 8), (void*)((nint)segment + 1472));
     }
     internal static unsafe sbyte* GetClpKey(CClpSegment* segment) {
-        return ccm((CElement*)((nint)segment + 1040));
+        return ElementGetValue((CElement*)((nint)segment + 1040));
     }
     internal static unsafe void GetClpElements(CClpSegment* segment, CPtrArray* pElems) {
         cpf(pElems, *(int*)((nint)pElems + 8), (void*)((nint)segment + 1040));
@@ -534,7 +534,7 @@ internal partial class Module1 {
     internal static unsafe sbyte* GetDtmKey(CDtmSegment* segment) {
         // The key is the second element, at 1064, not the first element at 1040 as in most
         // segments.
-        return ccm((CElement*)((nint)segment + 1064));
+        return ElementGetValue((CElement*)((nint)segment + 1064));
     }
     internal static unsafe void GetDtmElements(CDtmSegment* segment, CPtrArray* pElems) {
         cpf(pElems, *(int*)((nint)pElems + 8), (void*)((nint)segment + 1040));
@@ -545,7 +545,7 @@ internal partial class Module1 {
         cpf(pElems, *(int*)((nint)pElems + 8), (void*)((nint)segment + 1160));
     }
     internal static unsafe sbyte* GetGeKey(CGeSegment* segment) {
-        return ccm((CElement*)((nint)segment + 1040));
+        return ElementGetValue((CElement*)((nint)segment + 1040));
     }
     internal static unsafe void GetGeElements(CGeSegment* segment, CPtrArray* pElems) {
         cpf(pElems, *(int*)((nint)pElems + 8), (void*)((nint)segment + 1040));
@@ -553,7 +553,7 @@ internal partial class Module1 {
     }
     internal static unsafe sbyte* GetGsKey(CGsSegment* segment) {
         // The key is index (1160 - 1040) / 24 = 5, the sixth element.
-        return ccm((CElement*)((nint)segment + 1160));
+        return ElementGetValue((CElement*)((nint)segment + 1160));
     }
     internal static unsafe void GetGsElements(CGsSegment* segment, CPtrArray* pElems) {
         cpf(pElems, *(int*)((nint)pElems + 8), (void*)((nint)segment + 1040));
@@ -707,7 +707,7 @@ internal partial class Module1 {
         return token;
     }
     internal static unsafe sbyte* GetIeaKey(CIeaSegment* segment) {
-        return ccm((CElement*)((nint)segment + 1040));
+        return ElementGetValue((CElement*)((nint)segment + 1040));
     }
     internal static unsafe void GetIeaElements(CIeaSegment* segment, CPtrArray* pElems) {
         cpf(pElems, *(int*)((nint)pElems + 8), (void*)((nint)segment + 1040));
@@ -715,7 +715,7 @@ internal partial class Module1 {
     }
     internal static unsafe sbyte* GetIsaKey(CIsaSegment* segment) {
         // The key is index (1328 - 1040) / 24 = 12, the thirteenth element.
-        return ccm((CElement*)((nint)segment + 1328));
+        return ElementGetValue((CElement*)((nint)segment + 1328));
     }
     internal static unsafe void GetIsaElements(CIsaSegment* segment, CPtrArray* pElems) {
         cpf(pElems, *(int*)((nint)pElems + 8), (void*)((nint)segment + 1040));

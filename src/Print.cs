@@ -14,7 +14,7 @@ internal partial class Module1
 	internal static unsafe void AllClaimsViewOnPrint(CAllClaimsView* e, CDC* pDC, CPrintInfo* pInfo)
 	{
 		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
-		int first = (*(int*)((byte*)pInfo + 20) - 1) * PageLines, claims = cbv((CSegmentFile*)((byte*)document + 244));
+		int first = (*(int*)((byte*)pInfo + 20) - 1) * PageLines, claims = SegmentFileGetClaimCount((CSegmentFile*)((byte*)document + 244));
 		for (int claim = first; claim < claims && claim < first + PageLines; claim++)
 		{
 			TextOut(pDC, 0, claim - first, ClaimRowText(document, claim));
@@ -30,11 +30,11 @@ internal partial class Module1
 		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
 		CSegmentFilePosition* position = (CSegmentFilePosition*)((byte*)document + 216);
 		bool all = *(int*)((byte*)e + 124) == 2;
-		int current = ccx(position), page = *(int*)((byte*)pInfo + 20), first = (page - 1) * PageLines;
+		int current = PositionGetClaim(position), page = *(int*)((byte*)pInfo + 20), first = (page - 1) * PageLines;
 		List<string> lines = new List<string>();
-		for (int claim = all ? 0 : current; claim < (all ? cbv((CSegmentFile*)((byte*)document + 244)) : current + 1); claim++)
+		for (int claim = all ? 0 : current; claim < (all ? SegmentFileGetClaimCount((CSegmentFile*)((byte*)document + 244)) : current + 1); claim++)
 		{
-			cdg(position, claim);
+			PositionSetClaim(position, claim);
 			brb(document, (CStringArray*)((byte*)e + 140), (CStringArray*)((byte*)e + 160), 0);
 			if (lines.Count > 0)
 			{
@@ -48,7 +48,7 @@ internal partial class Module1
 				}
 			}
 		}
-		cdg(position, current);
+		PositionSetClaim(position, current);
 		brb(document, (CStringArray*)((byte*)e + 140), (CStringArray*)((byte*)e + 160), 0);
 		for (int i = 0; i < lines.Count; i++)
 		{

@@ -7,12 +7,12 @@ internal partial class Module1
 	private static Dictionary<string, (uint size, nint vtable)> segmentClasses;
 	private static unsafe sbyte* elementSeparator, noLine;
 
-	internal static unsafe sbyte* ccm(CElement* e)
+	internal static unsafe sbyte* ElementGetValue(CElement* e)
 	{
 		return (sbyte*)*(int*)((byte*)e + 8);
 	}
 
-	internal static unsafe sbyte* cbg(CHugeArray* e, int iIndex)
+	internal static unsafe sbyte* HugeArrayGetAt(CHugeArray* e, int iIndex)
 	{
 		if (iIndex < 0 || iIndex >= *(int*)((byte*)e + 20))
 		{
@@ -21,7 +21,7 @@ internal partial class Module1
 		return (sbyte*)*(int*)(*(int*)((byte*)e + 4) + iIndex * 4);
 	}
 
-	internal static unsafe void cbi(CHugeArray* e)
+	internal static unsafe void HugeArrayRemoveAll(CHugeArray* e)
 	{
 		free((void*)*(int*)((byte*)e + 4));
 		*(int*)((byte*)e + 4) = 0;
@@ -58,7 +58,7 @@ internal partial class Module1
 	// The key of a segment type with no key function of its own: its first element's value.
 	internal static unsafe sbyte* GetSegmentKey(CSegment* e)
 	{
-		return ccm((CElement*)((byte*)e + 1040));
+		return ElementGetValue((CElement*)((byte*)e + 1040));
 	}
 
 	// The id, then one token per element; a line with fewer tokens leaves the rest absent (null).
@@ -70,7 +70,7 @@ internal partial class Module1
 		sbyte* token;
 		for (int i = 0; i < ArrayGetSize(elements) && (token = _hstrtok2(null, elementSeparator)) != null; i++)
 		{
-			bqp((CElement*)ArrayGetAt(elements, i), token);
+			ElementSetValue((CElement*)ArrayGetAt(elements, i), token);
 		}
 		free((void*)*(int*)((byte*)elements + 4));
 		free(elements);
@@ -124,13 +124,13 @@ internal partial class Module1
 	// The segment of line iLine of the file, parsed; freed with delete.
 	internal static unsafe CSegment* MakeSegment(CSegmentFile* file, int iLine)
 	{
-		sbyte* line = cbg((CHugeArray*)((byte*)file + 116), iLine);
-		(uint size, nint vtable) segmentClass = SegmentClassOf(SegmentId(line, cbx(file)));
+		sbyte* line = HugeArrayGetAt((CHugeArray*)((byte*)file + 116), iLine);
+		(uint size, nint vtable) segmentClass = SegmentClassOf(SegmentId(line, SegmentFileGetElementSeparator(file)));
 		CSegment* segment = (CSegment*)@new(segmentClass.size);
 		*(int*)segment = (int)segmentClass.vtable;
 		_hstrncpy((sbyte*)((byte*)segment + 12), line, 1028);
 		*(int*)((byte*)segment + 4) = (int)((byte*)segment + 12);
-		*elementSeparator = cbx(file);
+		*elementSeparator = SegmentFileGetElementSeparator(file);
 		((delegate*<CSegment*, void>)SegmentFunction(segment, SegmentSlot.Parse))(segment);
 		return segment;
 	}

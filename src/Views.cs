@@ -199,13 +199,13 @@ internal partial class Module1
 
 	internal static unsafe void ProviderSummaryViewOnNext(CProviderSummaryView* e)
 	{
-		cdm((CSegmentFilePosition*)(*(int*)((byte*)e + 116) + 216));
+		PositionNextProvider((CSegmentFilePosition*)(*(int*)((byte*)e + 116) + 216));
 		ProviderSummaryViewOnUpdate(e, null, 0, null);
 	}
 
 	internal static unsafe void ProviderSummaryViewOnPrevious(CProviderSummaryView* e)
 	{
-		cdp((CSegmentFilePosition*)(*(int*)((byte*)e + 116) + 216));
+		PositionPreviousProvider((CSegmentFilePosition*)(*(int*)((byte*)e + 116) + 216));
 		ProviderSummaryViewOnUpdate(e, null, 0, null);
 	}
 
@@ -225,7 +225,7 @@ internal partial class Module1
 		SetActiveView((CFrameWnd*)e, view);
 		if (i < 2)
 		{
-			SendMessageA(*(int*)((byte*)view + 32), WM_USER + 1, (uint)ccx((CSegmentFilePosition*)((byte*)theDoc + 216)), 0);
+			SendMessageA(*(int*)((byte*)view + 32), WM_USER + 1, (uint)PositionGetClaim((CSegmentFilePosition*)((byte*)theDoc + 216)), 0);
 		}
 		else
 		{

@@ -114,11 +114,11 @@ public unsafe class DataTests
 	public void OpeningCountsClaimsBillTypesProvidersAndSeparators()
 	{
 		CSegmentFile* file = SegmentFile(Open());
-		Assert.Equal(new[] { 27, 3, 2, 253 }, new[] { cbv(file), *(int*)((byte*)file + 60), cbu(file), cbt(file) });
-		Assert.Equal("*:~", "" + (char)cbx(file) + (char)cby(file) + (char)*((sbyte*)file + 92));
+		Assert.Equal(new[] { 27, 3, 2, 253 }, new[] { SegmentFileGetClaimCount(file), *(int*)((byte*)file + 60), SegmentFileGetProviderCount(file), SegmentFileGetLineCount(file) });
+		Assert.Equal("*:~", "" + (char)SegmentFileGetElementSeparator(file) + (char)SegmentFileGetComponentSeparator(file) + (char)*((sbyte*)file + 92));
 		Assert.Equal(26, amy);
 		Assert.Equal(1, akv);
-		Assert.Equal("", ManagedString(cbg((CHugeArray*)((byte*)file + 116), 253)));
+		Assert.Equal("", ManagedString(HugeArrayGetAt((CHugeArray*)((byte*)file + 116), 253)));
 		string message = null;
 		ShowMessage = text => message = text;
 		Assert.Equal(0, DocOnOpenDocument((CDocument*)malloc(384u), ArenaString("none.835")));
@@ -129,16 +129,16 @@ public unsafe class DataTests
 	public void SegmentsReadKeysAndValues()
 	{
 		CPcp01Doc* doc = Open();
-		CSegment* clp = MakeSegment(SegmentFile(doc), ccw(Position(doc)));
-		Assert.Equal("CLP", ManagedString(ccf(clp)));
+		CSegment* clp = MakeSegment(SegmentFile(doc), PositionGetClaimLine(Position(doc)));
+		Assert.Equal("CLP", ManagedString(SegmentGetId(clp)));
 		Assert.Equal("PCN1001", ManagedString(SegmentKey(clp)));
-		Assert.Equal(150d, ccn((CElement*)((byte*)clp + 1088)));
-		Assert.Equal(1, cct((CElement*)((byte*)clp + 1160), ArenaString("MC")));
-		Assert.True(ccm((CElement*)((byte*)clp + 1256)) == null);
-		CSegment* svc = MakeSegment(SegmentFile(doc), ccw(Position(doc)) + 5);
+		Assert.Equal(150d, ElementGetDouble((CElement*)((byte*)clp + 1088)));
+		Assert.Equal(1, ElementEquals((CElement*)((byte*)clp + 1160), ArenaString("MC")));
+		Assert.True(ElementGetValue((CElement*)((byte*)clp + 1256)) == null);
+		CSegment* svc = MakeSegment(SegmentFile(doc), PositionGetClaimLine(Position(doc)) + 5);
 		Assert.Equal("HC:99213", ManagedString(SegmentKey(svc)));
-		Assert.Equal("", ManagedString(ccm((CElement*)((byte*)svc + 1112))));
-		CSegment* nm1 = MakeSegment(SegmentFile(doc), ccw(Position(doc)) + 2);
+		Assert.Equal("", ManagedString(ElementGetValue((CElement*)((byte*)svc + 1112))));
+		CSegment* nm1 = MakeSegment(SegmentFile(doc), PositionGetClaimLine(Position(doc)) + 2);
 		Assert.Equal("NM1*QC*1*DOE*JOHN****MI*W00007007", ManagedString(SegmentKey(nm1)));
 		delete(clp);
 		delete(svc);
@@ -149,20 +149,20 @@ public unsafe class DataTests
 	public void PositionsClampAndFollowTheClaim()
 	{
 		CSegmentFilePosition* position = Position(Open());
-		cdn(position);
-		cdo(position);
-		cdp(position);
+		PositionPreviousClaim(position);
+		PositionPreviousBillType(position);
+		PositionPreviousProvider(position);
 		Assert.Equal(new[] { 0, 0, 0 }, new[] { At(position, 12), At(position, 16), At(position, 24) });
-		cdg(position, 19);
+		PositionSetClaim(position, 19);
 		Assert.Equal(new[] { 19, 2, 1 }, new[] { At(position, 12), At(position, 16), At(position, 24) });
-		cdg(position, 26);
-		cdk(position);
-		cdl(position);
-		cdm(position);
-		Assert.Equal(new[] { 26, 2, 1, 1, 1, 1 }, new[] { At(position, 12), At(position, 16), At(position, 24), cdq(position), cdr(position), cds(position) });
-		cdg(position, 10);
+		PositionSetClaim(position, 26);
+		PositionNextClaim(position);
+		PositionNextBillType(position);
+		PositionNextProvider(position);
+		Assert.Equal(new[] { 26, 2, 1, 1, 1, 1 }, new[] { At(position, 12), At(position, 16), At(position, 24), PositionIsLastClaim(position), PositionIsLastBillType(position), PositionIsLastProvider(position) });
+		PositionSetClaim(position, 10);
 		Assert.Equal(new[] { 1, 0 }, new[] { At(position, 16), At(position, 24) });
-		Assert.Equal(ccy(position), At(position, 8) - 3);
+		Assert.Equal(PositionGetBillTypeLine(position), At(position, 8) - 3);
 	}
 
 	[Fact]
@@ -213,10 +213,10 @@ public unsafe class DataTests
 		Assert.Contains("Intermediary ACME INTERMEDIARY", text);
 		Assert.Contains("Provider GOOD HEALTH CLINIC", text);
 		Assert.Equal(new[] { "99213   Billed 150.00   Paid 120.00  Date 472 20231204" }, Lines(detail));
-		cdg(Position(doc), 4);
+		PositionSetClaim(Position(doc), 4);
 		brb(doc, header, detail, 1);
 		Assert.Equal("99213   Billed 150.00   Paid 70.00  Date 472 20231208  CO-45 30.00  PR-1 30.00  PR-2 20.00", Lines(detail)[1]);
-		cdj(Position(doc), 1);
+		PositionSetProvider(Position(doc), 1);
 		ProviderSummary(doc, header);
 		Assert.Equal(new[] { "Payment 777.00   ACH   20240115", "Check/EFT EFT20240115002", "Payer ACME HEALTH PLAN", "Payee RIVERSIDE MEDICAL GROUP 1987654321", "Claims 8   Billed 1340.00   Paid 777.00" }, Lines(header));
 	}

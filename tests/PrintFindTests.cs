@@ -15,7 +15,7 @@ public unsafe class PrintFindTests
 
 	static void Command(uint id) => Module1.SendMessageA(*(int*)((byte*)Module1.theFrame + 32), Module1.WM_COMMAND, id, 0);
 
-	static int Claim => Module1.ccx((CSegmentFilePosition*)((byte*)Module1.theDoc + 216));
+	static int Claim => Module1.PositionGetClaim((CSegmentFilePosition*)((byte*)Module1.theDoc + 216));
 
 	static string[] Pages(uint id)
 	{
@@ -46,7 +46,7 @@ public unsafe class PrintFindTests
 		foreach (uint view in new[] { Module1.ID_VIEW_ONECLAIM, Module1.ID_VIEW_BILLTYPE })
 		{
 			Command(view);
-			Module1.cdg((CSegmentFilePosition*)((byte*)Module1.theDoc + 216), 2);
+			Module1.PositionSetClaim((CSegmentFilePosition*)((byte*)Module1.theDoc + 216), 2);
 			Command(Module1.ID_FIND_NEXT);
 			Assert.Equal(17, Claim);
 		}
@@ -56,7 +56,7 @@ public unsafe class PrintFindTests
 	public void PrintingGivesEveryRowAndOneClaimModes()
 	{
 		byte* doc = Start();
-		int n = Module1.cbv((CSegmentFile*)(doc + 244));
+		int n = Module1.SegmentFileGetClaimCount((CSegmentFile*)(doc + 244));
 		string[] rows = new string[n];
 		for (int i = 0; i < n; i++)
 		{
