@@ -83,7 +83,7 @@ internal partial class Module1
 
 	internal static unsafe void chi(CAllClaimsView* e)
 	{
-		bzi(theFrame);
+		FrameUpdateStatus(theFrame);
 	}
 
 	// The rows of the page at +372, akw claims a page.

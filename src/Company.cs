@@ -8,12 +8,12 @@ internal partial class Module1
 	private static unsafe nint* companyVtable;
 	private static unsafe CRuntimeClass* companyClass;
 
-	internal static unsafe CCompany* bms(CCompany* e)
+	internal static unsafe CCompany* CompanyConstruct(CCompany* e)
 	{
 		if (companyVtable == null)
 		{
 			companyVtable = MakeVtable(ObjectVtable(),
-				(Slot.GetRuntimeClass, (nint)(delegate*<CRuntimeClass*>)&bmp),
+				(Slot.GetRuntimeClass, (nint)(delegate*<CRuntimeClass*>)&GetCompanyRuntimeClass),
 				(Slot.Serialize, (nint)(delegate*<CCompany*, CArchive*, void>)&SerializeCompany));
 		}
 		*(int*)e = (int)companyVtable;
@@ -24,16 +24,16 @@ internal partial class Module1
 		return e;
 	}
 
-	internal static unsafe CRuntimeClass* bmp()
+	internal static unsafe CRuntimeClass* GetCompanyRuntimeClass()
 	{
 		if (companyClass == null)
 		{
-			companyClass = MakeRuntimeClass("CCompany", 32, (nint)(delegate*<CObject*>)&CreateCompanyObject, (nint)(delegate*<CRuntimeClass*>)&GetCompanyRuntimeClass);
+			companyClass = MakeRuntimeClass("CCompany", 32, (nint)(delegate*<CObject*>)&CreateCompanyObject, (nint)(delegate*<CRuntimeClass*>)&GetCompanyBaseClass);
 		}
 		return companyClass;
 	}
 
-	internal static unsafe CCompany* bna(CCompanyArray* e, int nIndex)
+	internal static unsafe CCompany* CompanyArrayGetAt(CCompanyArray* e, int nIndex)
 	{
 		// the slot is 4 bytes
 		return (CCompany*)*(int*)CompanyElementAt(e, nIndex);
@@ -55,7 +55,7 @@ internal partial class Module1
 			ArchiveRead(ar, &count, 4u);
 			for (int i = 0; i < count; i++)
 			{
-				CObject* company = CreateObjectOf(bmp());
+				CObject* company = CreateObjectOf(GetCompanyRuntimeClass());
 				((delegate*<CObject*, CArchive*, void>)VirtualFunction(company, Slot.Serialize))(company, ar);
 				AddToPtrArray((CPtrArray*)companies, company);
 			}
@@ -71,7 +71,7 @@ internal partial class Module1
 		cpr(ar, &count, 4u);
 		for (int i = 0; i < count; i++)
 		{
-			CCompany* company = bna(companies, i);
+			CCompany* company = CompanyArrayGetAt(companies, i);
 			((delegate*<CCompany*, CArchive*, void>)VirtualFunction(company, Slot.Serialize))(company, ar);
 		}
 		CloseArchive(ar);

@@ -45,7 +45,7 @@ internal partial class Module1
 	}
 
 	// a refused edit (DDV_MaxChars: result 0) is not stored
-	internal static unsafe void bot(CProviderDialog* e, int bStoring)
+	internal static unsafe void ProviderDialogTransfer(CProviderDialog* e, int bStoring)
 	{
 		int* result = (int*)((byte*)e + 124);
 		if (bStoring != 0 && (*result == 2 && UpdateData((CWnd*)e, 1) == 0 || *result == 0))
@@ -53,7 +53,7 @@ internal partial class Module1
 			*result = 2;
 			return;
 		}
-		CCompany* company = bna((CCompanyArray*)*(int*)((byte*)e + 180), *(int*)((byte*)e + 184));
+		CCompany* company = CompanyArrayGetAt((CCompanyArray*)*(int*)((byte*)e + 180), *(int*)((byte*)e + 184));
 		int[] pairs = { 4, 164, 8, 160, 12, 152, 16, 156, 20, 172, 24, 176, 28, 168 };
 		for (int i = 0; i < 14; i += 2)
 		{
@@ -62,7 +62,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void bou(CProviderDialog* e)
+	internal static unsafe void ProviderDialogShowRecord(CProviderDialog* e)
 	{
 		int i = *(int*)((byte*)e + 184);
 		CWnd* wnd = (CWnd*)malloc(116u);
@@ -82,9 +82,9 @@ internal partial class Module1
 
 	internal static unsafe int ProviderDialogOnInitDialog(CProviderDialog* e)
 	{
-		bot(e, 0);
+		ProviderDialogTransfer(e, 0);
 		cpz((CDialog*)e);
-		bou(e);
+		ProviderDialogShowRecord(e);
 		return 1;
 	}
 
@@ -99,7 +99,7 @@ internal partial class Module1
 		return Fields(file, FindLine(file, LineAt(file, 72, *(int*)((byte*)theDoc + 240)), id))[n];
 	}
 
-	internal static unsafe void bvl(CPcp01App* e, CCmdUI* pCmdUI, int nList)
+	internal static unsafe void AppOnUpdateEditList(CPcp01App* e, CCmdUI* pCmdUI, int nList)
 	{
 		CmdUIEnable(pCmdUI, 1);
 		CmdUISetCheck(pCmdUI, System.Array.Exists((nList == 0 ? "BS1 BS2 BS3 BS4" : "CR").Split(' '), l => Interaction.GetSetting("Pcp01", "CARC", l, "EMPTY") != "EMPTY") ? 1 : 0);
@@ -115,7 +115,7 @@ internal partial class Module1
 	}
 
 	// on the record of the file's TS301, else the last
-	internal static unsafe void bvr(CPcp01App* e, int nOperation)
+	internal static unsafe void AppEditProviders(CPcp01App* e, int nOperation)
 	{
 		CCompanyArray* records = (CCompanyArray*)*(int*)((byte*)e + 164);
 		CCompany* copied = (CCompany*)*(int*)((byte*)e + 168);
@@ -123,15 +123,15 @@ internal partial class Module1
 		int index = ArrayGetSize(records) - 1;
 		for (int i = index - 1; i >= 0 && number != ""; i--)
 		{
-			index = GetString((ATL.ce*)((byte*)bna(records, i) + 4)) == number ? i : index;
+			index = GetString((ATL.ce*)((byte*)CompanyArrayGetAt(records, i) + 4)) == number ? i : index;
 		}
 		if (nOperation == 3 && index >= 0)
 		{
-			*(int*)((byte*)e + 168) = (int)CopyCompany(copied != null ? copied : bms((CCompany*)@new(32u)), bna(records, index));
+			*(int*)((byte*)e + 168) = (int)CopyCompany(copied != null ? copied : CompanyConstruct((CCompany*)@new(32u)), CompanyArrayGetAt(records, index));
 		}
 		if (nOperation == 0 || nOperation == 4 && copied != null)
 		{
-			CCompany* company = bms((CCompany*)@new(32u));
+			CCompany* company = CompanyConstruct((CCompany*)@new(32u));
 			index = AddToPtrArray((CPtrArray*)records, CopyCompany(company, nOperation == 0 ? company : copied));
 			nOperation = 1;
 		}
@@ -141,7 +141,7 @@ internal partial class Module1
 		}
 		else if (index >= 0 && nOperation == 2)
 		{
-			DeleteObject(bna(records, index));
+			DeleteObject(CompanyArrayGetAt(records, index));
 			ArrayRemoveAt(records, index);
 		}
 		else
@@ -159,7 +159,7 @@ internal partial class Module1
 		CCompany* company = FindCompanyByNumber(records, ArenaString(number), 0);
 		if (company == null)
 		{
-			company = bms((CCompany*)@new(32u));
+			company = CompanyConstruct((CCompany*)@new(32u));
 			SetString((ATL.ce*)((byte*)company + 4), number);
 			AddToPtrArray((CPtrArray*)records, company);
 		}

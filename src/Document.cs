@@ -194,7 +194,7 @@ internal partial class Module1
 		return text;
 	}
 
-	internal static unsafe int bqn(CPcp01Doc* e, int iLine)
+	internal static unsafe int ClaimHasCRCode(CPcp01Doc* e, int iLine)
 	{
 		string list = Interaction.GetSetting("Pcp01", "CARC", "CR", "EMPTY");
 		foreach (string[] cas in ClaimFields((CSegmentFile*)((byte*)e + 244), iLine).FindAll(f => f[0] == "CAS"))
@@ -253,7 +253,7 @@ internal partial class Module1
 		StringArrayAdd(lines, "Claims " + count + "   Billed " + Money(billed) + "   Paid " + Money(paid));
 	}
 
-	internal static unsafe void bqy(CPcp01Doc* e, CStringArray* lines, int bAppend)
+	internal static unsafe void BillTypeSummary(CPcp01Doc* e, CStringArray* lines, int bAppend)
 	{
 		CSegmentFile* file = (CSegmentFile*)((byte*)e + 244);
 		CSegmentFilePosition* position = (CSegmentFilePosition*)((byte*)e + 216);
@@ -304,7 +304,7 @@ internal partial class Module1
 
 	// Header: the claim, its dates and claim-level CAS, the intermediary (the file's TRN03) and the
 	// provider (the bill type's TS301); detail: a line per SVC with its dates and CAS.
-	internal static unsafe void brb(CPcp01Doc* e, CStringArray* header, CStringArray* detail, int bAppend)
+	internal static unsafe void ClaimLines(CPcp01Doc* e, CStringArray* header, CStringArray* detail, int bAppend)
 	{
 		CSegmentFile* file = (CSegmentFile*)((byte*)e + 244);
 		CSegmentFilePosition* position = (CSegmentFilePosition*)((byte*)e + 216);
@@ -343,7 +343,7 @@ internal partial class Module1
 		CompanyLines(header, "Provider ", file, FindLine(file, PositionGetBillTypeLine(position), "TS3"), 164);
 	}
 
-	internal static unsafe string bux(string code)
+	internal static unsafe string FindBSList(string code)
 	{
 		for (int n = 1; n <= 4; n++)
 		{

@@ -33,18 +33,18 @@ internal partial class Module1
 			(WM_COMMAND, 0u, ID_VIEW_PROVIDER, Sig.Command, (nint)(delegate*<CPcp01Frame*, void>)&FrameOnViewProvider)));
 	}
 
-	internal static unsafe int bzf(CPcp01Frame* e)
+	internal static unsafe int FrameCreateToolBar(CPcp01Frame* e)
 	{
 		return ToolBarCreate((CFrameWnd*)e, ToolBar);
 	}
 
-	internal static unsafe int bzg(CPcp01Frame* e)
+	internal static unsafe int FrameCreateStatusBar(CPcp01Frame* e)
 	{
 		return StatusBarCreate((CFrameWnd*)e);
 	}
 
 	// "Claim i of n" of the document, and the page in All Claims.
-	internal static unsafe void bzi(CPcp01Frame* e)
+	internal static unsafe void FrameUpdateStatus(CPcp01Frame* e)
 	{
 		if (*(int*)((byte*)e + 128) == 0 || theDoc == null)
 		{
@@ -61,7 +61,7 @@ internal partial class Module1
 	}
 
 	// Adds the active view's name to the title.
-	internal static unsafe void bzk(CPcp01Frame* e)
+	internal static unsafe void FrameAddViewName(CPcp01Frame* e)
 	{
 		for (int i = 0; i < 4; i++)
 		{

@@ -240,7 +240,7 @@ partial class Module1
 		string list;
 		// Each call can only set a flag to 1, and at most one flag per call. Flags are never
 		// cleared here, so the caller resets them before scanning a set of codes.
-		list = bux(CarcID);
+		list = FindBSList(CarcID);
 		if (list == "BS1")
 		{
 			*blnBS1 =1;
@@ -264,8 +264,9 @@ partial class Module1
 	// **********************************************
 	internal static unsafe void AppOnUpdateEditBS(CPcp01App* e, CCmdUI* pCmdUI)
 	{
-		// The number passed to bvl is the only thing that tells these two update handlers apart.
-		bvl(e, pCmdUI, 0);
+		// The number passed to AppOnUpdateEditList is the only thing that tells these two update
+		// handlers apart.
+		AppOnUpdateEditList(e, pCmdUI, 0);
 	}
 
 	// **********************************************
@@ -273,7 +274,7 @@ partial class Module1
 	// **********************************************
 	internal static unsafe void AppOnUpdateEditCR(CPcp01App* e, CCmdUI* pCmdUI)
 	{
-		bvl(e, pCmdUI, 1);
+		AppOnUpdateEditList(e, pCmdUI, 1);
 	}
 
 	// **********************************************
@@ -281,9 +282,9 @@ partial class Module1
 	// **********************************************
 	internal static unsafe void AppOnEditAdd(CPcp01App* e)
 	{
-		// The edit handlers differ only in the code passed to bvr, 0 through 4. Each command must
-		// keep its own value.
-		bvr(e, 0);
+		// The edit handlers differ only in the code passed to AppEditProviders, 0 through 4. Each
+		// command must keep its own value.
+		AppEditProviders(e, 0);
 	}
 
 	// **********************************************
@@ -291,7 +292,7 @@ partial class Module1
 	// **********************************************
 	internal static unsafe void AppOnEditEdit(CPcp01App* e)
 	{
-		bvr(e, 1);
+		AppEditProviders(e, 1);
 	}
 
 	// **********************************************
@@ -299,7 +300,7 @@ partial class Module1
 	// **********************************************
 	internal static unsafe void AppOnEditDelete(CPcp01App* e)
 	{
-		bvr(e, 2);
+		AppEditProviders(e, 2);
 	}
 
 	// **********************************************
@@ -307,7 +308,7 @@ partial class Module1
 	// **********************************************
 	internal static unsafe void AppOnEditCopy(CPcp01App* e)
 	{
-		bvr(e, 3);
+		AppEditProviders(e, 3);
 	}
 
 	// **********************************************
@@ -315,7 +316,7 @@ partial class Module1
 	// **********************************************
 	internal static unsafe void AppOnEditPaste(CPcp01App* e)
 	{
-		bvr(e, 4);
+		AppEditProviders(e, 4);
 	}
 
 	// **********************************************
@@ -518,10 +519,10 @@ partial class Module1
 	// **********************************************
 	internal static unsafe int FrameOnCreate(CPcp01Frame* e, tagCREATESTRUCTA* lpCreateStruct)
 	{
-		// Short-circuit order matters: bzf and bzg run only if the base creation did not return
-		// -1, and bzg runs only if bzf succeeded. Returning -1 follows the MFC OnCreate rule and
-		// aborts window creation.
-		if (csu((CFrameWnd*)e, lpCreateStruct)!= -1 && bzf(e)!=0 && bzg(e)!=0)
+		// Short-circuit order matters: FrameCreateToolBar and FrameCreateStatusBar run only if the
+		// base creation did not return -1, and FrameCreateStatusBar runs only if FrameCreateToolBar
+		// succeeded. Returning -1 follows the MFC OnCreate rule and aborts window creation.
+		if (csu((CFrameWnd*)e, lpCreateStruct)!= -1 && FrameCreateToolBar(e)!=0 && FrameCreateStatusBar(e)!=0)
 		{
 			return 0;
 		}
@@ -534,8 +535,8 @@ partial class Module1
 	internal static unsafe void FrameOnSize(CPcp01Frame* e, uint nType, int cx, int cy)
 	{
 		csp((CFrameWnd*)e, nType, cx, cy);
-		// The base frame handles the resize first, so bzi sees the new size.
-		bzi(e);
+		// The base frame handles the resize first, so FrameUpdateStatus sees the new size.
+		FrameUpdateStatus(e);
 	}
 
 	// **********************************************
@@ -543,11 +544,11 @@ partial class Module1
 	// **********************************************
 	internal static unsafe void FrameOnUpdateFrameTitle(CPcp01Frame* e, int bNotify)
 	{
-		// bzi and bzk run after the base title update, so the base update cannot overwrite what
-		// they do.
+		// FrameUpdateStatus and FrameAddViewName run after the base title update, so the base update
+		// cannot overwrite what they do.
 		csn((CFrameWnd*)e, bNotify);
-		bzi(e);
-		bzk(e);
+		FrameUpdateStatus(e);
+		FrameAddViewName(e);
 	}
 
 	// **********************************************

@@ -289,7 +289,7 @@ internal partial class Module1
 		return *(int*)((byte*)e + 24) == 0 ? 1 : 0;
 	}
 
-	internal static unsafe void cdw(AFX_EXCEPTION_LINK* e)
+	internal static unsafe void ExceptionLinkDestruct(AFX_EXCEPTION_LINK* e)
 	{
 		AfxTryCleanup();
 	}
@@ -306,11 +306,11 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Registers cfm to run at process exit.
+	/// Registers AppDestruct to run at process exit.
 	/// </summary>
-	internal static unsafe void cfl()
+	internal static unsafe void RegisterAppDestruct()
 	{
-		_atexit_m(&cfm);
+		_atexit_m(&AppDestruct);
 	}
 
 	internal static unsafe sbyte* cfq(CStSegment* e)
@@ -496,7 +496,7 @@ internal partial class Module1
 		int selected = SendMessageA(*(int*)((byte*)e + 164), 392u, 0u, 0);
 		CSegmentFilePosition* position = (CSegmentFilePosition*)((byte*)document + 216);
 		PositionSetClaim(position, *(int*)((byte*)e + 372) * akw + selected);
-		if (bqn(document, PositionGetClaimLine(position)) != 0)
+		if (ClaimHasCRCode(document, PositionGetClaimLine(position)) != 0)
 		{
 			ctz((CWnd*)((byte*)e + 256), bde);
 		}
@@ -640,13 +640,13 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Clears the lines before bqy rebuilds them, so an update never appends to stale text.
+	/// Clears the lines before BillTypeSummary rebuilds them, so an update never appends to stale text.
 	/// </summary>
 	internal static unsafe void ciq(CBillTypeSummaryView* e, CView* pSender, int lHint, CObject* pHint)
 	{
 		CStringArray* lines = (CStringArray*)((byte*)e + 172);
 		cqt(lines, 0, -1);
-		bqy((CPcp01Doc*)*(int*)((byte*)e + 116), lines, 0);
+		BillTypeSummary((CPcp01Doc*)*(int*)((byte*)e + 116), lines, 0);
 		cjn((CEditViewEx*)e);
 		cja(e);
 	}
@@ -655,7 +655,7 @@ internal partial class Module1
 	{
 		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
 		PositionNextBillType((CSegmentFilePosition*)((byte*)document + 216));
-		bqy((CPcp01Doc*)*(int*)((byte*)e + 116), (CStringArray*)((byte*)e + 172), 0);
+		BillTypeSummary((CPcp01Doc*)*(int*)((byte*)e + 116), (CStringArray*)((byte*)e + 172), 0);
 		cjn((CEditViewEx*)e);
 	}
 
@@ -663,7 +663,7 @@ internal partial class Module1
 	{
 		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
 		PositionPreviousBillType((CSegmentFilePosition*)((byte*)document + 216));
-		bqy((CPcp01Doc*)*(int*)((byte*)e + 116), (CStringArray*)((byte*)e + 172), 0);
+		BillTypeSummary((CPcp01Doc*)*(int*)((byte*)e + 116), (CStringArray*)((byte*)e + 172), 0);
 		cjn((CEditViewEx*)e);
 	}
 
@@ -756,7 +756,7 @@ internal partial class Module1
 
 	internal static unsafe void ckc(COneClaimView* e, CView* pSender, int lHint, CObject* pHint)
 	{
-		brb((CPcp01Doc*)*(int*)((byte*)e + 116), (CStringArray*)((byte*)e + 140), (CStringArray*)((byte*)e + 160), 0);
+		ClaimLines((CPcp01Doc*)*(int*)((byte*)e + 116), (CStringArray*)((byte*)e + 140), (CStringArray*)((byte*)e + 160), 0);
 		cks(e);
 	}
 
@@ -766,7 +766,7 @@ internal partial class Module1
 
 	internal static unsafe void cke(COneClaimView* e)
 	{
-		brb((CPcp01Doc*)*(int*)((byte*)e + 116), (CStringArray*)((byte*)e + 140), (CStringArray*)((byte*)e + 160), 0);
+		ClaimLines((CPcp01Doc*)*(int*)((byte*)e + 116), (CStringArray*)((byte*)e + 140), (CStringArray*)((byte*)e + 160), 0);
 		cks(e);
 	}
 

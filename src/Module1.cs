@@ -228,12 +228,12 @@ internal partial class Module1 {
         CCompany* company = (CCompany*)@new(32u);
         bool constructed = false;
         CCompany* result;
-        // The flag is set only after bms returns. If bms throws, the finally block frees the raw
-        // 32-byte block through DeletePointer. A null from @new skips construction and returns
-        // null.
+        // The flag is set only after CompanyConstruct returns. If CompanyConstruct throws, the
+        // finally block frees the raw 32-byte block through DeletePointer. A null from @new skips
+        // construction and returns null.
         try {
             if (company != null) {
-                result = bms(company);
+                result = CompanyConstruct(company);
             } else {
                 result = null;
             }
@@ -245,11 +245,11 @@ internal partial class Module1 {
         }
         return (CObject*)result;
     }
-    internal static unsafe CRuntimeClass* GetCompanyRuntimeClass() {
+    internal static unsafe CRuntimeClass* GetCompanyBaseClass() {
         return cpy();
     }
     internal static unsafe void InitCompanyClass() {
-        AfxClassInit(bmp());
+        AfxClassInit(GetCompanyRuntimeClass());
     }
     internal static unsafe void SerializeCompany(CCompany* company, CArchive* ar) {
         // Bit 1 of the archive mode means loading. The store and load branches use the same field
@@ -278,7 +278,7 @@ internal partial class Module1 {
         // the next company with the same number. Null means no match from that position on.
         int index = iStartPos;
         while (index < *(int*)((nint)companies + 8)) {
-            CCompany* company = bna(companies, index);
+            CCompany* company = CompanyArrayGetAt(companies, index);
             // Only the field at offset 4 is compared. A match is a cpt result of 0.
             if (cpt((ATL.ce*)((nint)company + 4), cpNumber) == 0) {
                 return company;
@@ -518,17 +518,17 @@ internal partial class Module1 {
     }
     internal static unsafe void ProviderDialogOnOK(CProviderDialog* dialog) {
         cqa((CDialog*)dialog);
-        bot(dialog, 1);
+        ProviderDialogTransfer(dialog, 1);
     }
     internal static unsafe void ProviderDialogOnPrevious(CProviderDialog* dialog) {
         // At index 0 nothing happens.
         if (*(int*)((nint)dialog + 184) != 0) {
             // The current record is stored before the index at 184 is decremented. Storing after
             // the decrement would overwrite the previous record with this one.
-            bot(dialog, 1);
+            ProviderDialogTransfer(dialog, 1);
             *(int*)((nint)dialog + 184) = *(int*)((nint)dialog + 184) + -1;
-            bot(dialog, 0);
-            bou(dialog);
+            ProviderDialogTransfer(dialog, 0);
+            ProviderDialogShowRecord(dialog);
         }
     }
     internal static unsafe sbyte* GetDtmKey(CDtmSegment* segment) {

@@ -35,7 +35,7 @@ internal partial class Module1
 		for (int claim = all ? 0 : current; claim < (all ? SegmentFileGetClaimCount((CSegmentFile*)((byte*)document + 244)) : current + 1); claim++)
 		{
 			PositionSetClaim(position, claim);
-			brb(document, (CStringArray*)((byte*)e + 140), (CStringArray*)((byte*)e + 160), 0);
+			ClaimLines(document, (CStringArray*)((byte*)e + 140), (CStringArray*)((byte*)e + 160), 0);
 			if (lines.Count > 0)
 			{
 				lines.Add("");
@@ -49,7 +49,7 @@ internal partial class Module1
 			}
 		}
 		PositionSetClaim(position, current);
-		brb(document, (CStringArray*)((byte*)e + 140), (CStringArray*)((byte*)e + 160), 0);
+		ClaimLines(document, (CStringArray*)((byte*)e + 140), (CStringArray*)((byte*)e + 160), 0);
 		for (int i = 0; i < lines.Count; i++)
 		{
 			if (clg(e, page, i, first, first + PageLines, PageLines) != 0)

@@ -7,7 +7,7 @@ internal static class Program
 	private static unsafe void Main(string[] args)
 	{
 		Module1.theApp = Module1.AppConstruct((CPcp01App*)Module1.@new(172u));
-		Module1.cfl();
+		Module1.RegisterAppDestruct();
 		Module1.InitCompanyClass();
 		Module1.AppInitInstance(Module1.theApp, args);
 		Application.Run((Form)Module1.WindowControl(Module1.theFrame));
@@ -73,14 +73,14 @@ internal partial class Module1
 	private static unsafe (uint, uint, uint, Sig, nint) AppCommand(uint id, delegate*<CPcp01App*, void> f) => (WM_COMMAND, 0u, id, Sig.Command, (nint)f);
 
 	// theApp's destructor, run at exit: the records go back to the heap.
-	internal static unsafe void cfm()
+	internal static unsafe void AppDestruct()
 	{
 		for (int list = 160; theApp != null && list <= 164; list += 4)
 		{
 			CCompanyArray* companies = (CCompanyArray*)*(int*)((byte*)theApp + list);
 			for (int i = 0; companies != null && i < ArrayGetSize(companies); i++)
 			{
-				DeleteObject(bna(companies, i));
+				DeleteObject(CompanyArrayGetAt(companies, i));
 			}
 			delete(companies);
 		}

@@ -123,7 +123,7 @@ internal partial class Module1
 	{
 		EditSetText((CWnd*)*(int*)((byte*)e + 132), JoinLines((CStringArray*)((byte*)e + 140)));
 		EditSetText((CWnd*)*(int*)((byte*)e + 136), JoinLines((CStringArray*)((byte*)e + 160)));
-		bzi(theFrame);
+		FrameUpdateStatus(theFrame);
 	}
 
 	// ---- Bill Type Summary: CEditViewEx + 200 FindDlgResults ----
@@ -159,7 +159,7 @@ internal partial class Module1
 
 	internal static unsafe void cja(CBillTypeSummaryView* e)
 	{
-		bzi(theFrame);
+		FrameUpdateStatus(theFrame);
 	}
 
 	// ---- Provider Summary: CEditViewEx ----
@@ -194,7 +194,7 @@ internal partial class Module1
 	{
 		ProviderSummary((CPcp01Doc*)*(int*)((byte*)e + 116), (CStringArray*)((byte*)e + 172));
 		cjn((CEditViewEx*)e);
-		bzi(theFrame);
+		FrameUpdateStatus(theFrame);
 	}
 
 	internal static unsafe void ProviderSummaryViewOnNext(CProviderSummaryView* e)

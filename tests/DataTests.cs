@@ -13,7 +13,7 @@ public unsafe class DataTests
 		CCompanyArray* companies = (CCompanyArray*)malloc(20u);
 		foreach (string number in numbers)
 		{
-			CCompany* company = (CCompany*)CreateObjectOf(bmp());
+			CCompany* company = (CCompany*)CreateObjectOf(GetCompanyRuntimeClass());
 			SetString((ATL.ce*)((byte*)company + 4), number);
 			AddToPtrArray((CPtrArray*)companies, company);
 		}
@@ -27,7 +27,7 @@ public unsafe class DataTests
 	{
 		string path = Path.GetTempFileName();
 		CCompanyArray* companies = Companies("1234567890", "2");
-		CCompany* first = bna(companies, 0);
+		CCompany* first = CompanyArrayGetAt(companies, 0);
 		for (int offset = 12; offset <= 28; offset += 4)
 		{
 			SetString((ATL.ce*)((byte*)first + offset), "F" + offset);
@@ -46,8 +46,8 @@ public unsafe class DataTests
 		Assert.Equal(2, ArrayGetSize(read));
 		for (int offset = 4; offset <= 28; offset += 4)
 		{
-			Assert.Equal(Field(first, offset), Field(bna(read, 0), offset));
-			Assert.Equal(Field(bna(companies, 1), offset), Field(bna(read, 1), offset));
+			Assert.Equal(Field(first, offset), Field(CompanyArrayGetAt(read, 0), offset));
+			Assert.Equal(Field(CompanyArrayGetAt(companies, 1), offset), Field(CompanyArrayGetAt(read, 1), offset));
 		}
 		Assert.Equal(0, ArrayGetSize(LoadCompanies(path + ".none")));
 		File.Delete(path);
@@ -57,7 +57,7 @@ public unsafe class DataTests
 	public void FindCompanyByNumberGoesOnFromItsStartAndElementAtChecksTheIndex()
 	{
 		CCompanyArray* companies = Companies("1", "2", "1");
-		Assert.True(FindCompanyByNumber(companies, ArenaString("1"), 1) == bna(companies, 2));
+		Assert.True(FindCompanyByNumber(companies, ArenaString("1"), 1) == CompanyArrayGetAt(companies, 2));
 		Assert.True(FindCompanyByNumber(companies, ArenaString("1"), 3) == null);
 		nint array = (nint)companies;
 		Assert.Throws<ArgumentException>(() => CompanyElementAt((CCompanyArray*)array, 3));
@@ -172,7 +172,7 @@ public unsafe class DataTests
 		nint lines = (nint)malloc(20u);
 		WithLists("~45#", "EMPTY", () =>
 		{
-			bqy((CPcp01Doc*)(nint)doc, (CStringArray*)lines, 0);
+			BillTypeSummary((CPcp01Doc*)(nint)doc, (CStringArray*)lines, 0);
 			string[] text = Lines((CStringArray*)lines);
 			Assert.Equal(new[] { "Bill type 1", "TS3-01 1234567890" }, text.Take(2));
 			Assert.Contains("TS2-04 580.00", text);
@@ -182,16 +182,16 @@ public unsafe class DataTests
 	}
 
 	[Fact]
-	public void BqnTurnsOnWithAReasonCodeOnTheCRList()
+	public void ClaimHasCRCodeTurnsOnWithAReasonCodeOnTheCRList()
 	{
 		nint doc = (nint)Open();
 		WithLists("EMPTY", "~2#", () =>
 		{
 			CSegmentFile* file = SegmentFile((CPcp01Doc*)doc);
-			Assert.Equal(1, bqn((CPcp01Doc*)doc, ArrayGetAt((byte*)file + 32, 4)));
-			Assert.Equal(0, bqn((CPcp01Doc*)doc, ArrayGetAt((byte*)file + 32, 0)));
+			Assert.Equal(1, ClaimHasCRCode((CPcp01Doc*)doc, ArrayGetAt((byte*)file + 32, 4)));
+			Assert.Equal(0, ClaimHasCRCode((CPcp01Doc*)doc, ArrayGetAt((byte*)file + 32, 0)));
 		});
-		WithLists("EMPTY", "EMPTY", () => Assert.Equal(0, bqn((CPcp01Doc*)doc, ArrayGetAt((byte*)SegmentFile((CPcp01Doc*)doc) + 32, 4))));
+		WithLists("EMPTY", "EMPTY", () => Assert.Equal(0, ClaimHasCRCode((CPcp01Doc*)doc, ArrayGetAt((byte*)SegmentFile((CPcp01Doc*)doc) + 32, 4))));
 	}
 
 	[Fact]
@@ -200,12 +200,12 @@ public unsafe class DataTests
 		CPcp01Doc* doc = Open();
 		theApp = (CPcp01App*)malloc(200u);
 		CCompanyArray* intermediaries = Companies("1999999999"), providers = Companies("1234567890");
-		SetString((ATL.ce*)((byte*)bna(intermediaries, 0) + 12), "ACME INTERMEDIARY");
-		SetString((ATL.ce*)((byte*)bna(providers, 0) + 12), "GOOD HEALTH CLINIC");
+		SetString((ATL.ce*)((byte*)CompanyArrayGetAt(intermediaries, 0) + 12), "ACME INTERMEDIARY");
+		SetString((ATL.ce*)((byte*)CompanyArrayGetAt(providers, 0) + 12), "GOOD HEALTH CLINIC");
 		*(int*)((byte*)theApp + 160) = (int)intermediaries;
 		*(int*)((byte*)theApp + 164) = (int)providers;
 		CStringArray* header = (CStringArray*)malloc(20u), detail = (CStringArray*)malloc(20u);
-		brb(doc, header, detail, 0);
+		ClaimLines(doc, header, detail, 0);
 		theApp = null;
 		string[] text = Lines(header);
 		Assert.Equal("Claim PCN1001   Patient DOE, JOHN   Status 1", text[0]);
@@ -214,7 +214,7 @@ public unsafe class DataTests
 		Assert.Contains("Provider GOOD HEALTH CLINIC", text);
 		Assert.Equal(new[] { "99213   Billed 150.00   Paid 120.00  Date 472 20231204" }, Lines(detail));
 		PositionSetClaim(Position(doc), 4);
-		brb(doc, header, detail, 1);
+		ClaimLines(doc, header, detail, 1);
 		Assert.Equal("99213   Billed 150.00   Paid 70.00  Date 472 20231208  CO-45 30.00  PR-1 30.00  PR-2 20.00", Lines(detail)[1]);
 		PositionSetProvider(Position(doc), 1);
 		ProviderSummary(doc, header);

@@ -28,14 +28,14 @@ public unsafe class DialogTests
 		CCompanyArray* list = (CCompanyArray*)@new(20u);
 		for (int i = 0; i < n; i++)
 		{
-			CCompany* c = bms((CCompany*)@new(32u));
+			CCompany* c = CompanyConstruct((CCompany*)@new(32u));
 			SetString((ATL.ce*)((byte*)c + 12), "N" + i);
 			AddToPtrArray((CPtrArray*)list, c);
 		}
 		return list;
 	}
 
-	static string Field(CCompanyArray* l, int i, int offset) => GetString((ATL.ce*)((byte*)bna(l, i) + offset));
+	static string Field(CCompanyArray* l, int i, int offset) => GetString((ATL.ce*)((byte*)CompanyArrayGetAt(l, i) + offset));
 
 	static void Keep(string file, Action test)
 	{

@@ -17,7 +17,7 @@ public class FormsTests
 				dialog.AddCode("45");
 				dialog.AddCode("2");
 				dialog.AddCode("CO");
-				// what bux reads to tell that 45 is on BS1
+				// what FindBSList reads to tell that 45 is on BS1
 				Assert.Equal("~2#~45#~CO#", Interaction.GetSetting("Pcp01", "CARC", "BS1", "EMPTY"));
 				Assert.Equal(new object[] { "2", "45", "CO" }, dialog.codes.Items.Cast<object>());
 				dialog.RemoveCode(1);
