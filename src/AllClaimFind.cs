@@ -3,16 +3,16 @@ using System.Windows.Forms;
 
 namespace Pcp01
 {
-	// Finds a claim row from amx to amy and leaves the hit in amx. amx is -1 from the start, so
-	// Cancel, Escape and the close box all leave "not found".
+	// Finds a claim row from findPosition to lastClaim and leaves the hit in findPosition. That is
+	// -1 from the start, so Cancel, Escape and the close box all leave "not found".
 	internal class AllClaimFind : Form
 	{
 		internal readonly TextBox text = new TextBox { Text = Module1.findText, Bounds = new Rectangle(10, 10, 200, 20) };
-		private readonly int start = Module1.amx;
+		private readonly int start = Module1.findPosition;
 
 		public AllClaimFind()
 		{
-			Module1.amx = -1;
+			Module1.findPosition = -1;
 			Text = "Find";
 			ClientSize = new Size(220, 75);
 			FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -27,8 +27,8 @@ namespace Pcp01
 		internal unsafe void Find()
 		{
 			Module1.findText = text.Text;
-			Module1.amx = Module1.FindClaim(Module1.theDoc, text.Text, start);
-			if (Module1.amx == -1)
+			Module1.findPosition = Module1.FindClaim(Module1.theDoc, text.Text, start);
+			if (Module1.findPosition == -1)
 			{
 				Module1.NotFound(text.Text);
 			}

@@ -86,14 +86,14 @@ internal partial class Module1
 		FrameUpdateStatus(theFrame);
 	}
 
-	// The rows of the page at +372, akw claims a page.
+	// The rows of the page at +372, claimsPerPage claims a page.
 	internal static unsafe void chj(CAllClaimsView* e)
 	{
 		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
 		int hWnd = *(int*)((byte*)e + 164);
 		SendMessageA(hWnd, LB_RESETCONTENT, 0u, 0);
 		int claims = SegmentFileGetClaimCount((CSegmentFile*)((byte*)document + 244));
-		for (int claim = *(int*)((byte*)e + 372) * akw; claim < claims && claim < (*(int*)((byte*)e + 372) + 1) * akw; claim++)
+		for (int claim = *(int*)((byte*)e + 372) * claimsPerPage; claim < claims && claim < (*(int*)((byte*)e + 372) + 1) * claimsPerPage; claim++)
 		{
 			sbyte* row = ArenaString(ClaimRowText(document, claim));
 			SendMessageA(hWnd, LB_ADDSTRING, 0u, (int)row);

@@ -8,8 +8,8 @@ using Microsoft.VisualBasic;
 
 internal partial class Module1
 {
-	internal static int akw = 20, akv, amx = -1, amy;
-	internal static unsafe sbyte* sa, sb, bde, bdf;
+	internal static int claimsPerPage = 20, lastPage, findPosition = -1, lastClaim;
+	internal static unsafe sbyte* sa, sb, crCodeText, noCrCodeText;
 	internal static string findText = "";
 	internal static Action<string> ShowMessage = message => System.Windows.Forms.MessageBox.Show(message);
 
@@ -52,12 +52,12 @@ internal partial class Module1
 		PositionSetClaim(position, 0);
 		PositionSetBillType(position, 0);
 		PositionSetProvider(position, 0);
-		amy = SegmentFileGetClaimCount(file) - 1;
-		akv = (SegmentFileGetClaimCount(file) - 1) / akw;
-		if (bde == null)
+		lastClaim = SegmentFileGetClaimCount(file) - 1;
+		lastPage = (SegmentFileGetClaimCount(file) - 1) / claimsPerPage;
+		if (crCodeText == null)
 		{
-			bde = ArenaString("Claim has a reason code on the CR list");
-			bdf = ArenaString("No CR reason code");
+			crCodeText = ArenaString("Claim has a reason code on the CR list");
+			noCrCodeText = ArenaString("No CR reason code");
 		}
 		return 1;
 	}
@@ -365,7 +365,7 @@ internal partial class Module1
 
 	internal static unsafe int FindClaim(CPcp01Doc* e, string text, int iStart)
 	{
-		for (int i = iStart; i <= amy; i++)
+		for (int i = iStart; i <= lastClaim; i++)
 		{
 			if (ClaimRowText(e, i).IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0)
 			{

@@ -55,7 +55,7 @@ internal partial class Module1
 		int view = *(int*)((byte*)e + 116);
 		if (view != 0 && view == *(int*)((byte*)e + 200))
 		{
-			text += "    Page " + (*(int*)((byte*)view + 372) + 1) + " of " + (akv + 1);
+			text += "    Page " + (*(int*)((byte*)view + 372) + 1) + " of " + (lastPage + 1);
 		}
 		SetStatusText((CFrameWnd*)e, text);
 	}

@@ -470,8 +470,8 @@ internal partial class Module1
 
 	/// <summary>
 	/// 390 and 392 are LB_SETCURSEL and LB_GETCURSEL on the list at offset 164. A claim maps to
-	/// page claim / akw and row claim % akw. For example, with akw at 20, claim 45 is page 2, row
-	/// 5.
+	/// page claim / claimsPerPage and row claim % claimsPerPage. For example, with claimsPerPage at
+	/// 20, claim 45 is page 2, row 5.
 	/// </summary>
 	internal static unsafe void chk(CAllClaimsView* e, CView* pSender, int lHint, CObject* pHint)
 	{
@@ -480,13 +480,13 @@ internal partial class Module1
 		cql((CWnd*)((byte*)e + 132));
 		CSegmentFilePosition* position = (CSegmentFilePosition*)((byte*)document + 216);
 		int claim = PositionGetClaim(position);
-		*(int*)((byte*)e + 372) = claim / akw;
+		*(int*)((byte*)e + 372) = claim / claimsPerPage;
 		chj(e);
-		SendMessageA(*(int*)((byte*)e + 164), 390u, (uint)(claim % akw), 0);
+		SendMessageA(*(int*)((byte*)e + 164), 390u, (uint)(claim % claimsPerPage), 0);
 		// The selection is read back instead of reusing claim, so the document position matches
 		// the row the list actually holds.
 		int selected = SendMessageA(*(int*)((byte*)e + 164), 392u, 0u, 0);
-		PositionSetClaim(position, *(int*)((byte*)e + 372) * akw + selected);
+		PositionSetClaim(position, *(int*)((byte*)e + 372) * claimsPerPage + selected);
 		chi(e);
 	}
 
@@ -495,19 +495,19 @@ internal partial class Module1
 		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
 		int selected = SendMessageA(*(int*)((byte*)e + 164), 392u, 0u, 0);
 		CSegmentFilePosition* position = (CSegmentFilePosition*)((byte*)document + 216);
-		PositionSetClaim(position, *(int*)((byte*)e + 372) * akw + selected);
+		PositionSetClaim(position, *(int*)((byte*)e + 372) * claimsPerPage + selected);
 		if (ClaimHasCRCode(document, PositionGetClaimLine(position)) != 0)
 		{
-			ctz((CWnd*)((byte*)e + 256), bde);
+			ctz((CWnd*)((byte*)e + 256), crCodeText);
 		}
 		else
 		{
-			ctz((CWnd*)((byte*)e + 256), bdf);
+			ctz((CWnd*)((byte*)e + 256), noCrCodeText);
 		}
 		// Offset 416 keeps the absolute claim number of the current row; cid starts its next
 		// search one past it.
 		selected = SendMessageA(*(int*)((byte*)e + 164), 392u, 0u, 0);
-		*(int*)((byte*)e + 416) = *(int*)((byte*)e + 372) * akw + selected;
+		*(int*)((byte*)e + 416) = *(int*)((byte*)e + 372) * claimsPerPage + selected;
 		chi(e);
 	}
 
@@ -523,8 +523,8 @@ internal partial class Module1
 	internal static unsafe void cho(CAllClaimsView* e)
 	{
 		int page = *(int*)((byte*)e + 372);
-		// Paging forward stops at akv; paging back (chp) stops at 0.
-		if (page != akv)
+		// Paging forward stops at lastPage; paging back (chp) stops at 0.
+		if (page != lastPage)
 		{
 			*(int*)((byte*)e + 372) = page + 1;
 		}
@@ -555,23 +555,23 @@ internal partial class Module1
 	internal static unsafe void cib(CAllClaimsView* e)
 	{
 		int selected = SendMessageA(*(int*)((byte*)e + 164), 392u, 0u, 0);
-		int claim = *(int*)((byte*)e + 372) * akw + selected;
-		// The search wraps: from claim amy it restarts at 0, otherwise it starts at the next
-		// claim. The dialog leaves amx at -1 when nothing is found, and the view then stays put.
-		if (claim == amy)
+		int claim = *(int*)((byte*)e + 372) * claimsPerPage + selected;
+		// The search wraps: from claim lastClaim it restarts at 0, otherwise it starts at the next
+		// claim. The dialog leaves findPosition at -1 when nothing is found, and the view then stays put.
+		if (claim == lastClaim)
 		{
-			amx = 0;
+			findPosition = 0;
 		}
 		else
 		{
-			amx = claim + 1;
+			findPosition = claim + 1;
 		}
 		using (Pcp01.AllClaimFind dialog = new Pcp01.AllClaimFind())
 		{
 			dialog.ShowDialog();
-			if (amx != -1)
+			if (findPosition != -1)
 			{
-				cig(e, amx);
+				cig(e, findPosition);
 			}
 		}
 	}
@@ -603,9 +603,9 @@ internal partial class Module1
 		PositionSetClaim((CSegmentFilePosition*)((byte*)document + 216), claim);
 		*(int*)((byte*)e + 416) = claim;
 		cql((CWnd*)((byte*)e + 132));
-		*(int*)((byte*)e + 372) = claim / akw;
+		*(int*)((byte*)e + 372) = claim / claimsPerPage;
 		chj(e);
-		SendMessageA(*(int*)((byte*)e + 164), 390u, (uint)(claim % akw), 0);
+		SendMessageA(*(int*)((byte*)e + 164), 390u, (uint)(claim % claimsPerPage), 0);
 		chi(e);
 	}
 
@@ -818,31 +818,31 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// If the dialog finds nothing, amx is put back so the next search starts from the same place.
+	/// If the dialog finds nothing, findPosition is put back so the next search starts from the same place.
 	/// </summary>
 	internal static unsafe void ckt(COneClaimView* e)
 	{
-		int previous = amx;
-		if (amx == amy)
+		int previous = findPosition;
+		if (findPosition == lastClaim)
 		{
-			amx = 0;
+			findPosition = 0;
 		}
 		else
 		{
-			amx = amx + 1;
+			findPosition = findPosition + 1;
 		}
 		using (Pcp01.AllClaimFind dialog = new Pcp01.AllClaimFind())
 		{
 			dialog.ShowDialog();
-			if (amx != -1)
+			if (findPosition != -1)
 			{
 				CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
-				PositionSetClaim((CSegmentFilePosition*)((byte*)document + 216), amx);
+				PositionSetClaim((CSegmentFilePosition*)((byte*)document + 216), findPosition);
 				cke(e);
 			}
 			else
 			{
-				amx = previous;
+				findPosition = previous;
 			}
 		}
 	}

@@ -58,7 +58,7 @@ public unsafe class AppTests : IDisposable
 		List.SelectedIndex = 3;
 		Assert.Equal(23, Claim);
 		Assert.Contains("Claim 24 of 27", Status);
-		Assert.Equal(Module1.ManagedString(Module1.bdf), Module1.WindowControl(*(int*)(AllClaims + 288)).Text);
+		Assert.Equal(Module1.ManagedString(Module1.noCrCodeText), Module1.WindowControl(*(int*)(AllClaims + 288)).Text);
 		Command(Module1.ID_VIEW_STATUSLINE);
 		Assert.False(Module1.WindowControl(*(int*)(AllClaims + 288)).Visible);
 	}

@@ -116,8 +116,8 @@ public unsafe class DataTests
 		CSegmentFile* file = SegmentFile(Open());
 		Assert.Equal(new[] { 27, 3, 2, 253 }, new[] { SegmentFileGetClaimCount(file), *(int*)((byte*)file + 60), SegmentFileGetProviderCount(file), SegmentFileGetLineCount(file) });
 		Assert.Equal("*:~", "" + (char)SegmentFileGetElementSeparator(file) + (char)SegmentFileGetComponentSeparator(file) + (char)*((sbyte*)file + 92));
-		Assert.Equal(26, amy);
-		Assert.Equal(1, akv);
+		Assert.Equal(26, lastClaim);
+		Assert.Equal(1, lastPage);
 		Assert.Equal("", ManagedString(HugeArrayGetAt((CHugeArray*)((byte*)file + 116), 253)));
 		string message = null;
 		ShowMessage = text => message = text;

@@ -29,13 +29,13 @@ public unsafe class PrintFindTests
 	public void FindThenFindNextLandOnMatchesInEachView()
 	{
 		Start();
-		Module1.amx = 1;
+		Module1.findPosition = 1;
 		using (Pcp01.AllClaimFind find = new Pcp01.AllClaimFind())
 		{
 			find.text.Text = "smith";
 			find.Find();
 		}
-		Assert.Equal(2, Module1.amx);
+		Assert.Equal(2, Module1.findPosition);
 		Module1.cig(*(CAllClaimsView**)((byte*)Module1.theFrame + 200), 2);
 		Command(Module1.ID_FIND_NEXT);
 		Assert.Equal(17, Claim);
