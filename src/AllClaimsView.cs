@@ -78,7 +78,7 @@ internal partial class Module1
 		int status = *(int*)((byte*)e + 124) != 0 ? 20 : 0;
 		MoveWindow(*(int*)((byte*)e + 164), 0, 0, size.Width, size.Height - status);
 		MoveWindow(*(int*)((byte*)e + 288), 0, size.Height - status, size.Width, status);
-		crq((CWnd*)((byte*)e + 256), status);
+		ShowWindow((CWnd*)((byte*)e + 256), status);
 	}
 
 	internal static unsafe void chi(CAllClaimsView* e)

@@ -30,7 +30,7 @@ internal partial class Module1
 		return claim;
 	}
 
-	internal static unsafe void cic(CAllClaimsView* e, int iStart, FindDlgResults* results)
+	internal static unsafe void AllClaimsViewFindNext(CAllClaimsView* e, int iStart, FindDlgResults* results)
 	{
 		int claim = FindNext((CView*)e, iStart, results);
 		if (claim != -1)
@@ -39,7 +39,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void cix(CBillTypeSummaryView* e, int iStart, FindDlgResults* results)
+	internal static unsafe void BillTypeSummaryViewFindNext(CBillTypeSummaryView* e, int iStart, FindDlgResults* results)
 	{
 		if (FindNext((CView*)e, iStart, results) != -1)
 		{
@@ -47,7 +47,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void cku(COneClaimView* e, int iStart, FindDlgResults* results)
+	internal static unsafe void OneClaimViewFindNext(COneClaimView* e, int iStart, FindDlgResults* results)
 	{
 		if (FindNext((CView*)e, iStart, results) != -1)
 		{

@@ -522,7 +522,7 @@ partial class Module1
 		// Short-circuit order matters: FrameCreateToolBar and FrameCreateStatusBar run only if the
 		// base creation did not return -1, and FrameCreateStatusBar runs only if FrameCreateToolBar
 		// succeeded. Returning -1 follows the MFC OnCreate rule and aborts window creation.
-		if (csu((CFrameWnd*)e, lpCreateStruct)!= -1 && FrameCreateToolBar(e)!=0 && FrameCreateStatusBar(e)!=0)
+		if (FrameWndOnCreate((CFrameWnd*)e, lpCreateStruct)!= -1 && FrameCreateToolBar(e)!=0 && FrameCreateStatusBar(e)!=0)
 		{
 			return 0;
 		}
@@ -534,7 +534,7 @@ partial class Module1
 	// **********************************************
 	internal static unsafe void FrameOnSize(CPcp01Frame* e, uint nType, int cx, int cy)
 	{
-		csp((CFrameWnd*)e, nType, cx, cy);
+		FrameWndOnSize((CFrameWnd*)e, nType, cx, cy);
 		// The base frame handles the resize first, so FrameUpdateStatus sees the new size.
 		FrameUpdateStatus(e);
 	}
@@ -546,7 +546,7 @@ partial class Module1
 	{
 		// FrameUpdateStatus and FrameAddViewName run after the base title update, so the base update
 		// cannot overwrite what they do.
-		csn((CFrameWnd*)e, bNotify);
+		FrameWndOnUpdateFrameTitle((CFrameWnd*)e, bNotify);
 		FrameUpdateStatus(e);
 		FrameAddViewName(e);
 	}

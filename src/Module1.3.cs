@@ -498,11 +498,11 @@ internal partial class Module1
 		PositionSetClaim(position, *(int*)((byte*)e + 372) * claimsPerPage + selected);
 		if (ClaimHasCRCode(document, PositionGetClaimLine(position)) != 0)
 		{
-			ctz((CWnd*)((byte*)e + 256), crCodeText);
+			SetWindowText((CWnd*)((byte*)e + 256), crCodeText);
 		}
 		else
 		{
-			ctz((CWnd*)((byte*)e + 256), noCrCodeText);
+			SetWindowText((CWnd*)((byte*)e + 256), noCrCodeText);
 		}
 		// Offset 416 keeps the absolute claim number of the current row; cid starts its next
 		// search one past it.
@@ -578,7 +578,7 @@ internal partial class Module1
 
 	internal static unsafe void cid(CAllClaimsView* e)
 	{
-		cic(e, *(int*)((byte*)e + 416) + 1, (FindDlgResults*)((byte*)e + 420));
+		AllClaimsViewFindNext(e, *(int*)((byte*)e + 416) + 1, (FindDlgResults*)((byte*)e + 420));
 	}
 
 	/// <summary>
@@ -670,7 +670,7 @@ internal partial class Module1
 	internal static unsafe void ciy(CBillTypeSummaryView* e)
 	{
 		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
-		cix(e, PositionGetClaim((CSegmentFilePosition*)((byte*)document + 216)) + 1, (FindDlgResults*)((byte*)e + 200));
+		BillTypeSummaryViewFindNext(e, PositionGetClaim((CSegmentFilePosition*)((byte*)document + 216)) + 1, (FindDlgResults*)((byte*)e + 200));
 	}
 
 	internal static unsafe int cjb(CBillTypeSummaryView* e, CPrintInfo* pInfo)
@@ -850,7 +850,7 @@ internal partial class Module1
 	internal static unsafe void ckv(COneClaimView* e)
 	{
 		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
-		cku(e, PositionGetClaim((CSegmentFilePosition*)((byte*)document + 216)) + 1, (FindDlgResults*)((byte*)e + 232));
+		OneClaimViewFindNext(e, PositionGetClaim((CSegmentFilePosition*)((byte*)document + 216)) + 1, (FindDlgResults*)((byte*)e + 232));
 	}
 
 	internal static unsafe void cky(COneClaimView* e, uint nType, int cx, int cy)
@@ -899,14 +899,14 @@ internal partial class Module1
 		// they appear at their new size.
 		if (bShow == 0)
 		{
-			crq((CWnd*)*(int*)((byte*)e + 132), 0);
-			crq((CWnd*)*(int*)((byte*)e + 136), 0);
+			ShowWindow((CWnd*)*(int*)((byte*)e + 132), 0);
+			ShowWindow((CWnd*)*(int*)((byte*)e + 136), 0);
 		}
 		else
 		{
 			ckz(e);
-			crq((CWnd*)*(int*)((byte*)e + 132), 1);
-			crq((CWnd*)*(int*)((byte*)e + 136), 1);
+			ShowWindow((CWnd*)*(int*)((byte*)e + 132), 1);
+			ShowWindow((CWnd*)*(int*)((byte*)e + 136), 1);
 		}
 	}
 

@@ -224,7 +224,7 @@ internal partial class Module1
 	{
 		return frameVtable != null ? frameVtable : (frameVtable = MakeVtable(WndVtable(),
 			(Slot.GetRuntimeClass, (nint)(delegate*<CRuntimeClass*>)&ctc),
-			(Slot.OnUpdateFrameTitle, (nint)(delegate*<CFrameWnd*, int, void>)&csn)));
+			(Slot.OnUpdateFrameTitle, (nint)(delegate*<CFrameWnd*, int, void>)&FrameWndOnUpdateFrameTitle)));
 	}
 
 	private static unsafe AFX_MSGMAP* viewMessageMap;
@@ -242,7 +242,7 @@ internal partial class Module1
 		WindowControl(e)?.Focus();
 	}
 
-	internal static unsafe int crq(CWnd* e, int nCmdShow)
+	internal static unsafe int ShowWindow(CWnd* e, int nCmdShow)
 	{
 		Control control = WindowControl(e);
 		bool wasVisible = control.Visible;
@@ -255,7 +255,7 @@ internal partial class Module1
 	{
 	}
 
-	internal static unsafe void ctz(CWnd* e, sbyte* lpszString)
+	internal static unsafe void SetWindowText(CWnd* e, sbyte* lpszString)
 	{
 		WindowControl(e).Text = ManagedString(lpszString);
 	}
@@ -510,16 +510,16 @@ internal partial class Module1
 		return result == -1 ? 0 : 1;
 	}
 
-	internal static unsafe int csu(CFrameWnd* e, tagCREATESTRUCTA* lpCreateStruct)
+	internal static unsafe int FrameWndOnCreate(CFrameWnd* e, tagCREATESTRUCTA* lpCreateStruct)
 	{
 		return 0;
 	}
 
-	internal static unsafe void csp(CFrameWnd* e, uint nType, int cx, int cy)
+	internal static unsafe void FrameWndOnSize(CFrameWnd* e, uint nType, int cx, int cy)
 	{
 	}
 
-	internal static unsafe void csn(CFrameWnd* e, int bAddToTitle)
+	internal static unsafe void FrameWndOnUpdateFrameTitle(CFrameWnd* e, int bAddToTitle)
 	{
 		CDocument* doc = theDoc == null ? null : (CDocument*)theDoc;
 		string title = doc == null ? "" : GetString((ATL.ce*)((byte*)doc + 8));
