@@ -469,7 +469,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// 390 and 392 are LB_SETCURSEL and LB_GETCURSEL on the list at offset 164. A claim maps to
+	/// LB_SETCURSEL and LB_GETCURSEL go to the list at offset 164. A claim maps to
 	/// page claim / claimsPerPage and row claim % claimsPerPage. For example, with claimsPerPage at
 	/// 20, claim 45 is page 2, row 5.
 	/// </summary>
@@ -482,10 +482,10 @@ internal partial class Module1
 		int claim = PositionGetClaim(position);
 		*(int*)((byte*)e + 372) = claim / claimsPerPage;
 		chj(e);
-		SendMessageA(*(int*)((byte*)e + 164), 390u, (uint)(claim % claimsPerPage), 0);
+		SendMessageA(*(int*)((byte*)e + 164), LB_SETCURSEL, (uint)(claim % claimsPerPage), 0);
 		// The selection is read back instead of reusing claim, so the document position matches
 		// the row the list actually holds.
-		int selected = SendMessageA(*(int*)((byte*)e + 164), 392u, 0u, 0);
+		int selected = SendMessageA(*(int*)((byte*)e + 164), LB_GETCURSEL, 0u, 0);
 		PositionSetClaim(position, *(int*)((byte*)e + 372) * claimsPerPage + selected);
 		chi(e);
 	}
@@ -493,7 +493,7 @@ internal partial class Module1
 	internal static unsafe void chl(CAllClaimsView* e)
 	{
 		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
-		int selected = SendMessageA(*(int*)((byte*)e + 164), 392u, 0u, 0);
+		int selected = SendMessageA(*(int*)((byte*)e + 164), LB_GETCURSEL, 0u, 0);
 		CSegmentFilePosition* position = (CSegmentFilePosition*)((byte*)document + 216);
 		PositionSetClaim(position, *(int*)((byte*)e + 372) * claimsPerPage + selected);
 		if (ClaimHasCRCode(document, PositionGetClaimLine(position)) != 0)
@@ -506,7 +506,7 @@ internal partial class Module1
 		}
 		// Offset 416 keeps the absolute claim number of the current row; cid starts its next
 		// search one past it.
-		selected = SendMessageA(*(int*)((byte*)e + 164), 392u, 0u, 0);
+		selected = SendMessageA(*(int*)((byte*)e + 164), LB_GETCURSEL, 0u, 0);
 		*(int*)((byte*)e + 416) = *(int*)((byte*)e + 372) * claimsPerPage + selected;
 		chi(e);
 	}
@@ -554,7 +554,7 @@ internal partial class Module1
 
 	internal static unsafe void cib(CAllClaimsView* e)
 	{
-		int selected = SendMessageA(*(int*)((byte*)e + 164), 392u, 0u, 0);
+		int selected = SendMessageA(*(int*)((byte*)e + 164), LB_GETCURSEL, 0u, 0);
 		int claim = *(int*)((byte*)e + 372) * claimsPerPage + selected;
 		// The search wraps: from claim lastClaim it restarts at 0, otherwise it starts at the next
 		// claim. The dialog leaves findPosition at -1 when nothing is found, and the view then stays put.
@@ -605,7 +605,7 @@ internal partial class Module1
 		cql((CWnd*)((byte*)e + 132));
 		*(int*)((byte*)e + 372) = claim / claimsPerPage;
 		chj(e);
-		SendMessageA(*(int*)((byte*)e + 164), 390u, (uint)(claim % claimsPerPage), 0);
+		SendMessageA(*(int*)((byte*)e + 164), LB_SETCURSEL, (uint)(claim % claimsPerPage), 0);
 		chi(e);
 	}
 
@@ -784,13 +784,13 @@ internal partial class Module1
 	internal static unsafe void ckm(COneClaimView* e)
 	{
 		*(int*)((byte*)e + 124) = 1;
-		SendMessageA(*(int*)((byte*)e + 32), 273u, 57607u, 0);
+		SendMessageA(*(int*)((byte*)e + 32), WM_COMMAND, ID_FILE_PRINT, 0);
 	}
 
 	internal static unsafe void ckn(COneClaimView* e)
 	{
 		*(int*)((byte*)e + 124) = 2;
-		SendMessageA(*(int*)((byte*)e + 32), 273u, 57607u, 0);
+		SendMessageA(*(int*)((byte*)e + 32), WM_COMMAND, ID_FILE_PRINT, 0);
 	}
 
 	internal static unsafe int ckp(COneClaimView* e, tagCREATESTRUCTA* lpCreateStruct)
