@@ -11,7 +11,6 @@ partial class Module1
 	// **********************************************
 	internal static string InsertCARC(string pString, string pCARC)
 	{
-		string InsertCARCRet = default;
 		string wkRet;
 		string rest;
 		int q;
@@ -173,8 +172,7 @@ partial class Module1
 			wkRet = pString;
 		}
 
-		InsertCARCRet = wkRet;
-		return InsertCARCRet;
+		return wkRet;
 	}
 
 	// **********************************************
@@ -208,7 +206,6 @@ partial class Module1
 	{
 		sbyte* chars;
 		uint p;
-		IntPtr t;
 
 		// StringToHGlobalAnsi returns an unmanaged ANSI copy, which must be released with
 		// FreeHGlobal once blh has used it.
@@ -227,9 +224,8 @@ partial class Module1
 			p = strlen(chars);
 		}
 		blh(os, chars, p);
-		t = new IntPtr((void*)chars);
 
-		System.Runtime.InteropServices.Marshal.FreeHGlobal(t);
+		System.Runtime.InteropServices.Marshal.FreeHGlobal(ptrToString);
 	}
 
 	// **********************************************
@@ -365,10 +361,10 @@ partial class Module1
 		}
 		catch
 		{
-			((IDisposable)dlg).Dispose();
+			dlg.Dispose();
 			throw;
 		}
-		((IDisposable)dlg).Dispose();
+		dlg.Dispose();
 	}
 
 	// **********************************************
@@ -384,10 +380,10 @@ partial class Module1
 		}
 		catch
 		{
-			((IDisposable)dlg).Dispose();
+			dlg.Dispose();
 			throw;
 		}
-		((IDisposable)dlg).Dispose();
+		dlg.Dispose();
 	}
 
 	// **********************************************
@@ -443,17 +439,8 @@ partial class Module1
 	// **********************************************
 	internal static unsafe int DocAnyUnsavedItemInstances(CPcp01Doc* e)
 	{
-		int wt;
 		// Normalises any nonzero result from csj to exactly 1.
-		if (csj((CDocument*)e)!=0)
-		{
-			wt =1;
-		}
-		else
-		{
-			wt =0;
-		}
-		return wt;
+		return csj((CDocument*)e) != 0 ? 1 : 0;
 	}
 
 	// **********************************************

@@ -655,7 +655,7 @@ internal partial class Module1
 	{
 		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
 		PositionNextBillType((CSegmentFilePosition*)((byte*)document + 216));
-		BillTypeSummary((CPcp01Doc*)*(int*)((byte*)e + 116), (CStringArray*)((byte*)e + 172), 0);
+		BillTypeSummary(document, (CStringArray*)((byte*)e + 172), 0);
 		cjn((CEditViewEx*)e);
 	}
 
@@ -663,7 +663,7 @@ internal partial class Module1
 	{
 		CPcp01Doc* document = (CPcp01Doc*)*(int*)((byte*)e + 116);
 		PositionPreviousBillType((CSegmentFilePosition*)((byte*)document + 216));
-		BillTypeSummary((CPcp01Doc*)*(int*)((byte*)e + 116), (CStringArray*)((byte*)e + 172), 0);
+		BillTypeSummary(document, (CStringArray*)((byte*)e + 172), 0);
 		cjn((CEditViewEx*)e);
 	}
 

@@ -521,7 +521,7 @@ internal partial class Module1
 
 	internal static unsafe void FrameWndOnUpdateFrameTitle(CFrameWnd* e, int bAddToTitle)
 	{
-		CDocument* doc = theDoc == null ? null : (CDocument*)theDoc;
+		CDocument* doc = (CDocument*)theDoc;
 		string title = doc == null ? "" : GetString((ATL.ce*)((byte*)doc + 8));
 		WindowControl(e).Text = title.Length == 0 ? "Pcp01" : title + " - Pcp01";
 	}
