@@ -1,4 +1,4 @@
-// The records dialogs, Edit and Setup (DESIGN §8).
+// The records dialogs, Edit and Setup.
 using Microsoft.VisualBasic;
 
 internal partial class Module1

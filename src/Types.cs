@@ -1,4 +1,4 @@
-// The program's own object layouts (raw memory; offsets in ../shared/DESIGN.md section 4).
+// The program's own object layouts (raw memory; only the offsets the code reads are meaningful).
 using System.Runtime.InteropServices;
 using static System.Runtime.InteropServices.LayoutKind;
 

@@ -1,6 +1,5 @@
 // Stand-in for the MFC core that the program's raw objects rest on: arrays, CString, runtime
-// classes, vtables, message maps and their dispatch, the Afx exceptions and Win32 global memory
-// (../shared/DESIGN.md sections 4 to 6).
+// classes, vtables, message maps and their dispatch, the Afx exceptions and Win32 global memory.
 using System;
 using System.Collections.Generic;
 

@@ -1,5 +1,5 @@
 // Stand-in for the C runtime and the std string helpers: one arena of low memory, so that
-// every object address fits the program's 4-byte pointer fields (../shared/DESIGN.md section 2).
+// every object address fits the program's 4-byte pointer fields.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;

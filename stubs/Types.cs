@@ -1,5 +1,5 @@
 // Stand-in for the MFC, ATL, std and Win32 types the program uses: opaque layouts of raw
-// memory (../shared/DESIGN.md section 4); only the offsets the code reads are meaningful.
+// memory; only the offsets the code reads are meaningful.
 using System.Runtime.InteropServices;
 using static System.Runtime.InteropServices.LayoutKind;
 

@@ -1,6 +1,6 @@
 // Stand-in for MFC's windows on Windows Forms: HWNDs, message dispatch and command routing,
-// CWnd, CListBox, CView, CEditView, CDocument, CFrameWnd, CWinApp and CDialog
-// (../shared/DESIGN.md section 6). CWnd: +32 HWND, +36 control id, +40 parent CWnd*.
+// CWnd, CListBox, CView, CEditView, CDocument, CFrameWnd, CWinApp and CDialog.
+// CWnd: +32 HWND, +36 control id, +40 parent CWnd*.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
